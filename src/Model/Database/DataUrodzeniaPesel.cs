@@ -1,0 +1,40 @@
+namespace ZarzadzanieHotelem.Model.Database
+{
+    using System;
+    using System.Globalization;
+
+    public class DataUrodzeniaPesel
+    {
+        private readonly string pesel;
+
+        private DateTime bi;
+        public DataUrodzeniaPesel(DateTime dataUrodzenia)
+        {
+            DataUrodzenia = dataUrodzenia;
+
+            string date = dataUrodzenia.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+
+            this.pesel = pesel + date.Substring(2, 2) + date.Substring(5, 2) + date.Substring(8, 2);
+            this.pesel += "12898";
+         
+
+        }
+
+        public DateTime DataUrodzenia
+        {
+            get { return bi; }
+            set { bi = value; }
+        }
+
+
+        public string Pesel
+        {
+            get
+            {
+                return this.pesel;
+            }
+
+        }
+
+    }
+}

@@ -1,0 +1,28 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace ZarzadzanieHotelem.Model.Entities
+{
+    [Table("DokumentyTozsamosci")]
+    public class DokumentTozsamosci
+    {
+        #region Fields
+         
+        #endregion
+
+        #region Properties
+        [Key] public int IdDokumentTozsamosci { get; set; }
+        public string Nazwa { get; set; }
+        public bool Dostepnosc { get; set; }
+        #endregion
+
+        #region Constructor
+        #endregion
+
+        #region Methods
+        #endregion
+
+        #region Events
+        #endregion
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ZarzadzanieHotelem.Model.Database;
+using ZarzadzanieHotelem.Model.Entities;
+
+namespace ZarzadzanieHotelem.Model.Logic
+{
+  internal class RozliczeniaLogic
+  {
+    private int czasTrwaniaPobytu;
+    private DateTime dataDokonaniaRezerwaji;
+
+    /// <summary>
+    /// Logika odpowiedzialna za rozliczenia pobytow
+    /// </summary>
+    public RozliczeniaLogic(int czasTrwaniaPobytu, DateTime dataDokonaniaRezerwaji)
+    {
+      this.czasTrwaniaPobytu = czasTrwaniaPobytu;
+      this.dataDokonaniaRezerwaji = dataDokonaniaRezerwaji;
+    }
+
+    public decimal ObliczKosztPobytu(List<int> listaIdWynajetychPokoi)
+    {
+		decimal roznica = 0;
+      using (HotelDbContext db = new HotelDbContext())
+      {
+        CennikPokoje cennikWpokoje = db.CennikiPokoje.Where(c => c.DataZakonczenia != null && c.Dostepnosc && c.DataRozpoczecia <= dataDokonaniaRezerwaji && c.DataZakonczenia >= dataDokonaniaRezerwaji).FirstOrDefault();
+        Dictionary<int, decimal> pozycjeCennik = new Dictionary<int, decimal>();
+
+        if (cennikWpokoje == null)
+        {
+          cennikWpokoje = db.CennikiPokoje.Where(c => c.DataZakonczenia == null).First();
+        }
+
+        foreach(var p in db.PozycjeCennikaPokoje.Where(poz => poz.IdCennikPokoje == cennikWpokoje.IdCennikPokoje && poz.Dostepnosc))
+        {
+          pozycjeCennik.Add(p.IdStandardPokoju, p.CenaNetto + p.CenaNetto * p.StawkaVat.Wartosc / 100);
+        }
+
+        int idStandardPokoju;
+
+        foreach (int idPokoj in listaIdWynajetychPokoi)
+        {
+          idStandardPokoju = db.Pokoje.Find(idPokoj).IdStandardPokoju;
+          roznica += pozycjeCennik[idStandardPokoju];
+        }
+      }
+
+		decimal result = roznica * czasTrwaniaPobytu;
+      
+      return result;
+    }
+  }
+}
