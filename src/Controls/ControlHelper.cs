@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using ZarzadzanieHotelem.Contracts;
-using ZarzadzanieHotelem.Model.Wrapers;
 using System.Globalization;
 
 namespace ZarzadzanieHotelem.Controls

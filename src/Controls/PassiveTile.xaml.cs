@@ -5,7 +5,6 @@ namespace ZarzadzanieHotelem.Controls
     using System.Windows;
     using System.Windows.Controls;
     using ZarzadzanieHotelem.Contracts;
-    using ZarzadzanieHotelem.Properties;
 
     /// <summary>
     /// Interaction logic for PassiveTile.xaml

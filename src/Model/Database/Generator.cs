@@ -1,5 +1,4 @@
 using ZarzadzanieHotelem.Model.Entities;
-using System.Data.Objects;
 
 namespace ZarzadzanieHotelem.Model.Database
 {

@@ -1,7 +1,7 @@
 using System.Windows;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using ZarzadzanieHotelem.Model;
 using ZarzadzanieHotelem.Design;
 using ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel;

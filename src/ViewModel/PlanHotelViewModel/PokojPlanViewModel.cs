@@ -16,6 +16,10 @@ namespace ZarzadzanieHotelem.ViewModel.PlanHotelViewModel
     // klasa niezwiazana z mvvm POKRACZASTA BIBLIOTEKA
     public class PokojPlanViewModel
     {
+        public const int PUSTY = 0;
+        public const int NIE_DO_PODLICZENIA = 1;
+        public const int DO_PODLICZENIA = 2;
+
         /// <summary>
         /// Created on first read and then reused, so every binding gets the same command instance.
         /// </summary>

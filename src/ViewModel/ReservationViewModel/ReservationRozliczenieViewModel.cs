@@ -527,7 +527,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                 // Seven-column item table whose header row is grey. The default background is then
                 // changed per row for the body.
                 PdfPTable tabelaTrzecia = new PdfPTable(7);
-                tabelaTrzecia.DefaultCell.BackgroundColor = BaseColor.GRAY;
+                tabelaTrzecia.DefaultCell.BackgroundColor = BaseColor.Gray;
                 tabelaTrzecia.SpacingAfter = 20;
                 tabelaTrzecia.AddCell(new Phrase("Lp", font12));
                 tabelaTrzecia.AddCell(new Phrase("Nazwa", font12));
@@ -547,9 +547,9 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                 foreach (PozycjaFaktury item in pozycjeFaktury)
                 {
                     if (i % 2 == 0)
-                        tabelaTrzecia.DefaultCell.BackgroundColor = BaseColor.LIGHT_GRAY;
+                        tabelaTrzecia.DefaultCell.BackgroundColor = BaseColor.LightGray;
                     else
-                        tabelaTrzecia.DefaultCell.BackgroundColor = BaseColor.WHITE;
+                        tabelaTrzecia.DefaultCell.BackgroundColor = BaseColor.White;
 
                     tabelaTrzecia.AddCell(new Phrase(i.ToString(), font8));
                     tabelaTrzecia.AddCell(new Phrase(item.Nazwa, font8));

@@ -4,7 +4,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using ZarzadzanieHotelem.View.ZarzadzanieBazaView;
-using ZarzadzanieHotelem.ViewModel.Validation;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace ZarzadzanieHotelem.View.ZarzadzanieBazaView.PozycjaFaktury

@@ -7,9 +7,7 @@ using System.Windows;
 using ZarzadzanieHotelem.Model;
 using GalaSoft.MvvmLight.Messaging;
 using ZarzadzanieHotelem.Model.Entities;
-using ZarzadzanieHotelem.View.ZarzadzanieBaza;
 using ZarzadzanieHotelem.Model.TypesForView;
-using ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.RodzajePokoi;
 
 namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
 {

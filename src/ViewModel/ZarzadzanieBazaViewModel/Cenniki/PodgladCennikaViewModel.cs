@@ -8,8 +8,6 @@ using System.Windows;
 using ZarzadzanieHotelem.Model;
 using GalaSoft.MvvmLight.Command;
 using ZarzadzanieHotelem.Model.Entities;
-using ZarzadzanieHotelem.View.ZarzadzanieBaza;
-using ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.RodzajePokoi;
 
 
 namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki

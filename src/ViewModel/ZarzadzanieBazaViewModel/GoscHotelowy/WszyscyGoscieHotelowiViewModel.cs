@@ -138,11 +138,11 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.GoscHotelowy
 
         protected override void sendData()
         {
-            List<TypesForView.KeyAndValue> ktoryGosc = new List<TypesForView.KeyAndValue>();
+            List<Model.TypesForView.KeyAndValue> ktoryGosc = new List<Model.TypesForView.KeyAndValue>();
             if(SelectedCollection.Count > 0)
                 foreach (GoscHotelowyForView gosc in SelectedCollection)
                 {
-                    ktoryGosc.Add(new TypesForView.KeyAndValue()
+                    ktoryGosc.Add(new Model.TypesForView.KeyAndValue()
                     {
                         Key = gosc.Id,
                         Value = gosc.Imie + " " + gosc.Nazwisko

@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Command;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Messaging;
 using ZarzadzanieHotelem.Model.TypesForView;
-using ZarzadzanieHotelem.Model.Utils;
 
 namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
 {

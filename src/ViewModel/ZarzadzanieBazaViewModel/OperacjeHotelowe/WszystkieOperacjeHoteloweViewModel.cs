@@ -1,16 +1,12 @@
 using ZarzadzanieHotelem.Model;
 using System.Linq;
 using ZarzadzanieHotelem.Model.EntitiesForView;
-using ZarzadzanieHotelem.Views.ZarzadzanieBaza;
 using ZarzadzanieHotelem.Model.Entities;
-using ZarzadzanieHotelem.Model.EntitiesForAdd;
 using System;
 using System.Data;
 using GalaSoft.MvvmLight.Command;
-using ZarzadzanieHotelem.Model.ReportData;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
-using ZarzadzanieHotelem.Views.ReportsView.DateInputView;
 
 namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.OperacjeHotelowe
 {

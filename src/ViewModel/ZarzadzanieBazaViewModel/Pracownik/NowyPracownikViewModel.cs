@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZarzadzanieHotelem.Model.Entities;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using ZarzadzanieHotelem.Model;
 using ZarzadzanieHotelem.Model.TypesForView;

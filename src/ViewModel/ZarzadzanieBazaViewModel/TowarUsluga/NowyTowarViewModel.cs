@@ -4,7 +4,6 @@ using System.Linq;
 
 using GalaSoft.MvvmLight.Messaging;
 
-using ZarzadzanieHotelem.Commands;
 using ZarzadzanieHotelem.Model;
 using ZarzadzanieHotelem.Model.Entities;
 using ZarzadzanieHotelem.Model.TypesForView;

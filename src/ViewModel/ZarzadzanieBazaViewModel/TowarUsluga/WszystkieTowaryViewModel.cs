@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ZarzadzanieHotelem.Commands;
 using ZarzadzanieHotelem.Model;
 using ZarzadzanieHotelem.Model.Database;
 using ZarzadzanieHotelem.Model.EntitiesForView;

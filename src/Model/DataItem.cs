@@ -1,0 +1,12 @@
+namespace ZarzadzanieHotelem.Model
+{
+    public class DataItem
+    {
+        public DataItem(string title)
+        {
+            Title = title;
+        }
+
+        public string Title { get; private set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ZarzadzanieHotelem.View.ZarzadzanieBazaView.Cenniki
+{
+    public partial class PodgladCennikaView : UserControl
+    {
+        public PodgladCennikaView()
+        {
+            InitializeComponent();
+        }
+    }
+}
