@@ -198,6 +198,8 @@ namespace ZarzadzanieHotelem.Controls
             SetLeft(scrollViewerRooms, 0.0);
 
             roomBarCanvas.RefreshLayout(Rooms);
+            if (roomBarCanvas.Parent != null)
+                (roomBarCanvas.Parent as ScrollViewer).Content = null;
             scrollViewerRooms.Content = roomBarCanvas;
 
             Children.Add(scrollViewerRooms);
@@ -212,6 +214,8 @@ namespace ZarzadzanieHotelem.Controls
             SetLeft(scrollViewerDateInfo, RoomTileWidth + .0);
 
             calendarHeaderDateInfo.RefreshLayout(ActualDate, TimePeroid);
+            if (calendarHeaderDateInfo.Parent != null)
+                (calendarHeaderDateInfo.Parent as ScrollViewer).Content = null;
 
             scrollViewerDateInfo.Content = calendarHeaderDateInfo;
 
