@@ -22,7 +22,7 @@ namespace ZarzadzanieHotelem.Controls
         /// <summary>
         /// indeks obecnie wybranego obiektu
         /// </summary>
-        private int selectedIndex;
+        private int selectedIndex = -1;
 
         /// <summary>
         /// czy myszka jest aktualnie ustawiona nad przyciskiem
