@@ -329,6 +329,7 @@ namespace ZarzadzanieHotelem.ViewModel.DaneObiektuViewModel
                                 //Wersja do dodania
                                 this.db.DaneObiektu.Add(daneObiektu);
                                 this.db.SaveChanges();
+                                czyWersjaModyfikowana = true;
                                 MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
                             }
 
