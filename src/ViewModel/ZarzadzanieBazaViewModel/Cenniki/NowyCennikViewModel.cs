@@ -190,7 +190,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
             }
             else
             {
-                foreach (var standard in db.StandardyPokoi.Where(standard => standard.Dostepnosc))
+                foreach (var standard in db.StandardyPokoi.Where(standard => standard.Dostepnosc).ToList())
                 {
                     PozycjaCennikaPokoje cenaStandarduPoprzeniegoCennika = db.PozycjeCennikaPokoje.Where(poz => poz.IdCennikPokoje == poprzedniCennik.IdCennikPokoje && poz.Dostepnosc == true && poz.IdStandardPokoju == standard.IdStandardPokoju)
                     .FirstOrDefault();

@@ -77,7 +77,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
                 NazwaCennika = cennik.Nazwa;
                 DataRozpoczecia = cennik.DataRozpoczecia;
                 DataZakonczenia = cennik.DataZakonczenia;
-                foreach (PozycjaCennikaPokoje poz in db.PozycjeCennikaPokoje.Where(pc => pc.IdCennikPokoje == idCennikPokoju && pc.Dostepnosc == true))
+                foreach (PozycjaCennikaPokoje poz in db.PozycjeCennikaPokoje.Where(pc => pc.IdCennikPokoje == idCennikPokoju && pc.Dostepnosc == true).ToList())
                 {
                     ListaCenStandardow.Add(new CenaStandarduDlaPodgladu()
                     {
