@@ -28,7 +28,7 @@ namespace ZarzadzanieHotelem.ViewModel.PlanHotelViewModel
 
             int kolejnosc = 0;
 
-            foreach (Pokoj pokoj in pokojeNaPietrze)
+            foreach (Pokoj pokoj in pokojeNaPietrze.ToList())
             {
                 DateTime dataTerazniejsza = GeneralHelper.GetSimplyActualDate();
 

@@ -46,9 +46,9 @@ namespace ZarzadzanieHotelem.ViewModel.PlanHotelViewModel
                                                                                 poh.OperacjaHotelowa.DataZakonczeniaPobytu >= dataTerazniejsza).FirstOrDefault();
                 if(rezerwacja != null)
                 {
-                    // This query is only run by the loop below, which is why the loop must stay
-                    // inside the using block while the context is still open.
-                    var teeZMeldowanie = context.Zameldowanie.Where(z => z.IdOperacjaHotelowa_Pokoj == rezerwacja.IdOperacjaHotelowa_Pokoj);
+                    // The loop below lazy-loads each guest, which is why it must stay inside the
+                    // using block while the context is still open.
+                    var teeZMeldowanie = context.Zameldowanie.Where(z => z.IdOperacjaHotelowa_Pokoj == rezerwacja.IdOperacjaHotelowa_Pokoj).ToList();
                     String message = "Rezerwacji dokonał: "+rezerwacja.OperacjaHotelowa.GoscHotelowy.Imie+" "+rezerwacja.OperacjaHotelowa.GoscHotelowy.Nazwisko+"\n";
                     // The filter above only matches rows with an end date, so Value has something
                     // to read here.
