@@ -26,12 +26,6 @@ namespace ZarzadzanieHotelem.Tests
         {
             if (!utworzono)
             {
-                // Mono glue, not the program's: MVVM Light's net40 RelayCommand implements ICommand as PresentationCore
-                // names it (since .NET 4.5 PresentationCore only forwards it to System.dll, where Mono has it), and its
-                // Messenger asks Dispatcher.BeginInvoke (not implemented in Mono's WindowsBase) to schedule its cleanup.
-                AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-                    e.Name.StartsWith("PresentationCore,") ? typeof(System.Windows.Input.ICommand).Assembly : null;
-                typeof(Messenger).GetField("_isCleanupRegistered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Messenger.Default, true);
                 TestDatabase.Recreate();
                 utworzono = true;
             }

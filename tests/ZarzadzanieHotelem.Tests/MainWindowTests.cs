@@ -21,16 +21,6 @@ namespace ZarzadzanieHotelem.Tests
             .GetType("ZarzadzanieHotelem.ViewModel.DaneObiektuViewModel.ObiektHotelowyDaneViewModel");
         private readonly List<Message> komunikaty = new List<Message>();
 
-        static MainWindowTests()
-        {
-            // Mono glue, not the program's: MVVM Light's net40 RelayCommand names ICommand in PresentationCore (forwarded
-            // to System.dll since .NET 4.5), and its Messenger schedules its cleanup through Dispatcher.BeginInvoke,
-            // which Mono's WindowsBase does not implement.
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-                e.Name.StartsWith("PresentationCore,") ? typeof(System.Windows.Input.ICommand).Assembly : null;
-            typeof(Messenger).GetField("_isCleanupRegistered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Messenger.Default, true);
-        }
-
         public MainWindowTests()
         {
             TestDatabase.Start();

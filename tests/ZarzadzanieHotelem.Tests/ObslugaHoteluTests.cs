@@ -19,14 +19,6 @@ namespace ZarzadzanieHotelem.Tests
         protected readonly List<string> komunikaty = new List<string>();
         protected readonly List<int> zamkniete = new List<int>();
 
-        /// <summary>Under Mono: MVVM Light net40's RelayCommand names ICommand in PresentationCore (it lives in System.dll
-        /// since .NET 4.5), and its Messenger calls Dispatcher.BeginInvoke (not in Mono) unless cleanup is marked requested.</summary>
-        static OknaBazyTestBase()
-        {
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationCore,") ? typeof(System.Windows.Input.ICommand).Assembly : null;
-            typeof(Messenger).GetField("_isCleanupRegistered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Messenger.Default, true);
-        }
-
         protected OknaBazyTestBase(ref bool utworzona)
         {
             if (!utworzona) { TestDatabase.Recreate(); utworzona = true; }

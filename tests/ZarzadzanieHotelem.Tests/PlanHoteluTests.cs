@@ -20,11 +20,6 @@ namespace ZarzadzanieHotelem.Tests
         public PlanHoteluTests()
         {
             if (utworzona) return;
-            // Mono glue, not the program's: MVVM Light's net40 RelayCommand names ICommand in PresentationCore (which
-            // since .NET 4.5 forwards it to System.dll), and its Messenger asks WPF's Dispatcher to schedule its cleanup.
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) =>
-                e.Name.StartsWith("PresentationCore,") ? typeof(System.Windows.Input.ICommand).Assembly : null;
-            typeof(Messenger).GetField("_isCleanupRegistered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Messenger.Default, true);
             TestDatabase.Recreate();
             utworzona = true;
         }
