@@ -46,7 +46,7 @@ namespace ZarzadzanieHotelem.Model.Logic
                                         select po.Pokoj).AsEnumerable();
 
 
-                var  tmp= (from pokoj in db.Pokoje select pokoj).AsEnumerable();
+                var  tmp= (from pokoj in db.Pokoje select pokoj).ToList();
 
                 var pokojeWolne = tmp.Except(tmpPokojeZajete);
 

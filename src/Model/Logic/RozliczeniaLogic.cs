@@ -33,7 +33,7 @@ namespace ZarzadzanieHotelem.Model.Logic
           cennikWpokoje = db.CennikiPokoje.Where(c => c.DataZakonczenia == null).First();
         }
 
-        foreach(var p in db.PozycjeCennikaPokoje.Where(poz => poz.IdCennikPokoje == cennikWpokoje.IdCennikPokoje && poz.Dostepnosc))
+        foreach(var p in db.PozycjeCennikaPokoje.Where(poz => poz.IdCennikPokoje == cennikWpokoje.IdCennikPokoje && poz.Dostepnosc).ToList())
         {
           pozycjeCennik.Add(p.IdStandardPokoju, p.CenaNetto + p.CenaNetto * p.StawkaVat.Wartosc / 100);
         }
