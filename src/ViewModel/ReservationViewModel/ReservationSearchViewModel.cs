@@ -226,7 +226,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                               // null date makes its clause true. With all three
                                               // cleared, only the status and Dostepnosc conditions
                                               // remain, and rows with status id 3 or Dostepnosc
-                                              // true are always excluded. For example, Imie "An"
+                                              // false are always excluded. For example, Imie "An"
                                               // with no surname and no date matches every other
                                               // operation whose guest's Imie contains "An". The
                                               // date must match exactly. The query runs when
@@ -237,7 +237,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                                           (string.IsNullOrEmpty(NazwiskoGoscia) || operacja.GoscHotelowy.Nazwisko.Contains(NazwiskoGoscia)) &&
                                                                           (DataRozpoczeciaPobytu == null || operacja.DataRozpoczeciaPobytu == dataRozpoczeciaPobytu) &&
                                                                           operacja.IdStatusOperacjiHotelowej != 3 &&
-                                                                          operacja.Dostepnosc == false)
+                                                                          operacja.Dostepnosc == true)
                                                                           select new OperacjaDoListyViewModel
                                                                           {
                                                                               // Only the fields needed to list and send are
