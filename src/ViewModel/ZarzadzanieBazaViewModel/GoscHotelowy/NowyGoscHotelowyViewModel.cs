@@ -274,16 +274,13 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.GoscHotelowy
                     Value = item.Imie + " " + item.Nazwisko
                 };
                 ChoiceStorage.ObjectFromChoice = zwrocony;
+                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<int>(1, "ChoiceLayerMSGClose");
             }
             catch(Exception)
             {
                 MessageBoxZH.ShowMessageBox(
                     "Nie zapisano elementu z powodu nieokreslonych błędów",
                     TypeOfMessage.Error);
-            }
-            finally
-            {
-                GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<int>(1, "ChoiceLayerMSGClose");
             }
         }
 
