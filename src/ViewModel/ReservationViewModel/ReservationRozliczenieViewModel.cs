@@ -492,9 +492,9 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                 odbiorca.TotalWidth = 200; //szerokość tabeli
                 odbiorca.DefaultCell.Border = Rectangle.BOX; //obramowanie
                 odbiorca.AddCell(new Phrase("Odbiorca", font12));
-                // For natural persons, Imie is printed directly followed by Nazwa; for others,
-                // only Nazwa.
-                odbiorca.AddCell(new Phrase(operacja.Faktura.Kontrahent.CzyFizyczna ? operacja.Faktura.Kontrahent.Imie + operacja.Faktura.Kontrahent.Nazwa : operacja.Faktura.Kontrahent.Nazwa, font12));
+                // For natural persons, Imie and Nazwisko joined by one space; for others, only
+                // Nazwa.
+                odbiorca.AddCell(new Phrase(operacja.Faktura.Kontrahent.CzyFizyczna ? operacja.Faktura.Kontrahent.Imie + " " + operacja.Faktura.Kontrahent.Nazwisko : operacja.Faktura.Kontrahent.Nazwa, font12));
                 odbiorca.AddCell(new Phrase(operacja.Faktura.Kontrahent.Adres.Ulica, font10));
                 odbiorca.AddCell(new Phrase(operacja.Faktura.Kontrahent.Adres.Miejscowosc, font10));
 
