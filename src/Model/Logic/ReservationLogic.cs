@@ -44,7 +44,7 @@ namespace ZarzadzanieHotelem.Model.Logic
         var tmp = db.OperacjeHotelowe.Where(rezerwacja => (rezerwacja.DataRozpoczeciaPobytu <= dataDo && rezerwacja.DataRozpoczeciaPobytu >= dataOd ||
                                                  rezerwacja.DataZakonczeniaPobytu <= dataDo && rezerwacja.DataZakonczeniaPobytu >= dataOd ||
                                                  rezerwacja.DataRozpoczeciaPobytu <= dataOd && rezerwacja.DataZakonczeniaPobytu >= dataDo) &&
-                              rezerwacja.Dostepnosc && rezerwacja.IdStatusOperacjiHotelowej != 3);
+                              rezerwacja.Dostepnosc && rezerwacja.IdStatusOperacjiHotelowej != 3).ToList();
 
         foreach(var r in tmp)
         {

@@ -542,7 +542,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                 int i = 1;
                 // Prints only lines that have Dostepnosc set and belong to the operation's
                 // invoice.
-                var pozycjeFaktury = db.PozycjeFaktury.Where(poz => poz.Dostepnosc && poz.IdFaktura == operacja.Faktura.IdFaktura);
+                var pozycjeFaktury = db.PozycjeFaktury.Where(poz => poz.Dostepnosc && poz.IdFaktura == operacja.Faktura.IdFaktura).ToList();
                 decimal cenaSuma = 0;
                 foreach (PozycjaFaktury item in pozycjeFaktury)
                 {
