@@ -65,8 +65,8 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.JednostkaMiary
             {
                 MainList = (from jednostkaMiary in db.JednostkiMiary
                             where jednostkaMiary.Dostepnosc &&
-                                (jednostkaMiary.Nazwa.ToUpper().Contains(SearchText.ToUpper()) ||
-                                 jednostkaMiary.Skrot.ToUpper().Contains(SearchText.ToUpper()))
+                                (jednostkaMiary.Nazwa.ToUpper().Contains(SearchText) ||
+                                 jednostkaMiary.Skrot.ToUpper().Contains(SearchText))
                             select jednostkaMiary).ToList();
             }
         }

@@ -66,7 +66,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.KategoriaTowarUs
             {
                 MainList = (from katTowarUsluga in db.KategorieTowaryUslugi
                             where katTowarUsluga.Dostepnosc &&                                        
-                                katTowarUsluga.Nazwa.ToUpper().Contains(SearchText.ToUpper()) 
+                                katTowarUsluga.Nazwa.ToUpper().Contains(SearchText) 
                             select katTowarUsluga).ToList();
             }
         }
