@@ -441,7 +441,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
                     result += Validation.IsBankAccountNumber(NumerKonta);
                     break;
                 case PESELPropertyName:
-                    result += Validation.IsPESEL(PESEL, (DateTime)DataUrodzenia);
+                    result += Validation.IsPESEL(PESEL, DataUrodzenia.GetValueOrDefault());
                     break;
                 case NIPPropertyName:
                     result += Validation.IsNIP(NIP);
