@@ -19,17 +19,6 @@ namespace ZarzadzanieHotelem.Tests
         private readonly List<string> messages = new List<string>();
         private readonly ZarzadzanieHotelemLocator locator = new ZarzadzanieHotelemLocator();
 
-        /// <summary>
-        /// Under Mono: MVVM Light's net40 RelayCommand names ICommand in PresentationCore (since .NET 4.5 it lives in
-        /// System.dll, which PresentationCore forwards to), and its Messenger asks WPF's Dispatcher.BeginInvoke (not
-        /// implemented in Mono) to schedule its cleanup unless that is marked as already requested.
-        /// </summary>
-        static KlienciTests()
-        {
-            AppDomain.CurrentDomain.AssemblyResolve += (s, e) => e.Name.StartsWith("PresentationCore,") ? typeof(System.Windows.Input.ICommand).Assembly : null;
-            typeof(Messenger).GetField("_isCleanupRegistered", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Messenger.Default, true);
-        }
-
         public KlienciTests()
         {
             if (!recreated)
@@ -37,7 +26,6 @@ namespace ZarzadzanieHotelem.Tests
                 TestDatabase.Recreate();
                 recreated = true;
             }
-            TestDatabase.Start();
             Messenger.Default.Register<Message>(this, m => messages.Add(m.Text));
         }
 

@@ -81,9 +81,9 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.GoscHotelowy
                 }
                 else 
                 {
-                    var x = db.GoscieHotelowi.Where(gosc => gosc.Dostepnosc && (gosc.Imie.ToUpper().Contains(SearchText.ToUpper())
-                                                                             || gosc.Nazwisko.ToUpper().Contains(SearchText.ToUpper())
-                                                                             || gosc.NumerDokumentu.ToUpper().Contains(SearchText.ToUpper())))
+                    var x = db.GoscieHotelowi.Where(gosc => gosc.Dostepnosc && (gosc.Imie.ToUpper().Contains(SearchText)
+                                                                             || gosc.Nazwisko.ToUpper().Contains(SearchText)
+                                                                             || gosc.NumerDokumentu.ToUpper().Contains(SearchText)))
                                              .Select(gosc => new GoscHotelowyForView()
                                              {
                                                  Id = gosc.IdGoscHotelowy,

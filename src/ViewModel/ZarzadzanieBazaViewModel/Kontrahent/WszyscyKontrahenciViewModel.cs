@@ -84,7 +84,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
             }
             else
             {
-                MainList = db.Kontrahenci.Where(kontrahent => kontrahent.Imie != null && kontrahent.Imie.ToUpper().Contains(SearchText.ToUpper()) && kontrahent.Dostepnosc || kontrahent.Nazwisko != null && kontrahent.Nazwisko.ToUpper().Contains(SearchText.ToUpper()) && kontrahent.Dostepnosc || kontrahent.Nazwa != null && kontrahent.Nazwa.ToUpper().Contains(SearchText.ToUpper()) && kontrahent.Dostepnosc || kontrahent.PESEL != null && kontrahent.PESEL.ToUpper().Contains(SearchText.ToUpper()) && kontrahent.Dostepnosc || kontrahent.REGON != null && kontrahent.REGON.ToUpper().Contains(SearchText.ToUpper()) && kontrahent.Dostepnosc)
+                MainList = db.Kontrahenci.Where(kontrahent => kontrahent.Imie != null && kontrahent.Imie.ToUpper().Contains(SearchText) && kontrahent.Dostepnosc || kontrahent.Nazwisko != null && kontrahent.Nazwisko.ToUpper().Contains(SearchText) && kontrahent.Dostepnosc || kontrahent.Nazwa != null && kontrahent.Nazwa.ToUpper().Contains(SearchText) && kontrahent.Dostepnosc || kontrahent.PESEL != null && kontrahent.PESEL.ToUpper().Contains(SearchText) && kontrahent.Dostepnosc || kontrahent.REGON != null && kontrahent.REGON.ToUpper().Contains(SearchText) && kontrahent.Dostepnosc)
                     .Select(kontrahent => new KontrahentForView
                     {
                         Id = kontrahent.IdKontrahent,
