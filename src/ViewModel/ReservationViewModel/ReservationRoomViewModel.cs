@@ -161,9 +161,10 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                     }
                                                     else if (p is List<KeyAndValue>) { 
                                                         var list = p as List<KeyAndValue>;
-                                                        if (list.Count > MaxNumberOfPerson)//Warunek logiczny sprawdzający czy nie wybrano więcej osób niż wynosi pojemność pokoju.
+                                                        int wolneMiejsca = MaxNumberOfPerson - HotelGuestCollection.Count;
+                                                        if (list.Count > wolneMiejsca)//Warunek logiczny sprawdzający czy nie wybrano więcej osób niż zostało wolnych miejsc w pokoju.
                                                         {
-                                                            for (int i = 0; i < MaxNumberOfPerson; i++)
+                                                            for (int i = 0; i < wolneMiejsca; i++)
                                                             {
                                                                 HotelGuestCollection.Add(new GuestToRoomViewModel (HotelGuestCollection)
                                                                              {
