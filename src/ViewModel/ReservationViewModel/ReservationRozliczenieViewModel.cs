@@ -570,7 +570,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                 tabelaCzwarta.SpacingAfter = 100;
                 // The {0:f2} format prints the total with two decimal places.
                 tabelaCzwarta.AddCell(new Phrase("Razem do zapłaty: " + string.Format("{0:f2}", cenaSuma) + " zł", font12));
-                tabelaCzwarta.AddCell(new Phrase("Sposób zapłaty: gotówka"));
+                tabelaCzwarta.AddCell(new Phrase("Sposób zapłaty: gotówka", font12));
 
                 // Signature row: bottom borders draw the lines for the issuer and receiver, with
                 // an empty middle cell.
