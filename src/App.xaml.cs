@@ -31,6 +31,16 @@ namespace ZarzadzanieHotelem
             }
         }
 
+        /// <summary>
+        /// Kliknięcie w dowolnym miejscu okna IOkno (IOknoStyle) ustawia je na pierwszym planie.
+        /// </summary>
+        private void IOkno_PreviewMouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var okno = ((FrameworkElement)sender).DataContext as ViewModel.SmallWindowBaseViewModel;
+            if (okno != null)
+                okno.SetActiveCommand.Execute(null);
+        }
+
         #endregion
     }
 }
