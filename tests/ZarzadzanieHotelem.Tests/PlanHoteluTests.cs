@@ -31,21 +31,8 @@ namespace ZarzadzanieHotelem.Tests
         {
             using (var db = new HotelDbContext())
             {
-                var op = new OperacjaHotelowa { Wycena = 0, Dostepnosc = true, DataRezerwacji = DateTime.Now,
-                    DataRozpoczeciaPobytu = od, DataZakonczeniaPobytu = od.AddDays(dni - 1), IdGoscHotelowy = idRezerwujacy,
-                    IloscDni = dni, IdStatusOperacjiHotelowej = 1, CzyUregulowanoPlatnosc = false };
-                db.OperacjeHotelowe.Add(op);
-                db.SaveChanges();
-                foreach (string kod in kody)
-                {
-                    var poh = new OperacjaHotelowa_Pokoj { Dostepnosc = true, IdOperacjaHotelowa = op.IdOperacjaHotelowa,
-                        IdPokoj = db.Pokoje.Single(p => p.KodPlan == kod).IdPokoj };
-                    db.OperacjeHotelowe_Pokoje.Add(poh);
-                    db.SaveChanges();
-                    db.Zameldowanie.Add(new Zameldowanie { Dostepnosc = true, IdGoscHotelowy = idZameldowany, IdOperacjaHotelowa_Pokoj = poh.IdOperacjaHotelowa_Pokoj });
-                }
-                db.SaveChanges();
-                op.IdStatusOperacjiHotelowej = 4;
+                int[] pokoje = kody.Select(kod => db.Pokoje.Single(p => p.KodPlan == kod).IdPokoj).ToArray();
+                db.OperacjeHotelowe.Find(TestDatabase.Rezerwuj(idRezerwujacy, od, dni, 0, idZameldowany, pokoje)).IdStatusOperacjiHotelowej = 4;
                 db.SaveChanges();
             }
         }

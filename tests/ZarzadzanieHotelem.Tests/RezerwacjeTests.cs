@@ -63,21 +63,10 @@ namespace ZarzadzanieHotelem.Tests
             Messenger.Default.Unregister(wybor);
         }
 
-        /// <summary>Stores a reservation as CreateReservationCommand does: the operation with status 1 priced
-        /// as its Price (today's list), then its room rows.</summary>
+        /// <summary>A reservation as CreateReservationCommand stores it, priced as its Price (today's list).</summary>
         private static int Zarezerwuj(int gosc, DateTime od, int dni, params int[] pokoje)
         {
-            decimal wycena = Koszt(dni, DateTime.Today, pokoje);
-            using (var db = new HotelDbContext())
-            {
-                var operacja = db.OperacjeHotelowe.Add(new OperacjaHotelowa { Dostepnosc = true, IdStatusOperacjiHotelowej = 1,
-                    IdGoscHotelowy = gosc, DataRezerwacji = DateTime.Now, DataRozpoczeciaPobytu = od,
-                    DataZakonczeniaPobytu = od.AddDays(dni - 1), IloscDni = dni, Wycena = wycena });
-                foreach (int pokoj in pokoje)
-                    db.OperacjeHotelowe_Pokoje.Add(new OperacjaHotelowa_Pokoj { OperacjaHotelowa = operacja, IdPokoj = pokoj, Dostepnosc = true });
-                db.SaveChanges();
-                return operacja.IdOperacjaHotelowa;
-            }
+            return TestDatabase.Rezerwuj(gosc, od, dni, Koszt(dni, DateTime.Today, pokoje), null, pokoje);
         }
 
         private static object Wywolaj(Type typ, object[] argumentyKonstruktora, string metoda, params object[] argumenty)

@@ -5,6 +5,7 @@ using System.Reflection;
 using GalaSoft.MvvmLight.Messaging;
 using Xunit;
 using ZarzadzanieHotelem.Model.Database;
+using ZarzadzanieHotelem.Model.Entities;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -43,6 +44,28 @@ namespace ZarzadzanieHotelem.Tests
                 db.Database.Delete();
             }
             Start();
+        }
+
+        /// <summary>
+        /// Stores a reservation as CreateReservationCommand does (it names a WPF type and can't run under Mono): the
+        /// operation with status 1, its room rows and, for a guest given, his check-in in every room.
+        /// </summary>
+        public static int Rezerwuj(int gosc, DateTime od, int dni, decimal wycena, int? zameldowany, params int[] pokoje)
+        {
+            using (var db = new HotelDbContext())
+            {
+                var operacja = db.OperacjeHotelowe.Add(new OperacjaHotelowa { Dostepnosc = true, IdStatusOperacjiHotelowej = 1,
+                    IdGoscHotelowy = gosc, DataRezerwacji = DateTime.Now, DataRozpoczeciaPobytu = od,
+                    DataZakonczeniaPobytu = od.AddDays(dni - 1), IloscDni = dni, Wycena = wycena });
+                foreach (int pokoj in pokoje)
+                {
+                    var operacjaPokoj = db.OperacjeHotelowe_Pokoje.Add(new OperacjaHotelowa_Pokoj { OperacjaHotelowa = operacja, IdPokoj = pokoj, Dostepnosc = true });
+                    if (zameldowany != null)
+                        db.Zameldowanie.Add(new Zameldowanie { Dostepnosc = true, IdGoscHotelowy = zameldowany, OperacjaHotelowa_Pokoj = operacjaPokoj });
+                }
+                db.SaveChanges();
+                return operacja.IdOperacjaHotelowa;
+            }
         }
     }
 }
