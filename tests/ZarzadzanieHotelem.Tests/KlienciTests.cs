@@ -105,6 +105,29 @@ namespace ZarzadzanieHotelem.Tests
         }
 
         [Fact]
+        public void SendRefusedByTheDatabaseLeavesTheNextSendWorking()
+        {
+            int przed;
+            using (var db = new HotelDbContext())
+                przed = db.GoscieHotelowi.Count();
+            // "Zapisz i wybierz" on an empty form: its send has no field checks, the database refuses the row
+            locator.NowyGoscHotelowy.SendDataCommand.Execute(null);
+            var form = locator.NowyGoscHotelowy;
+            form.Imie = "Bronisław";
+            form.Nazwisko = "Ponowny";
+            form.IdDokumentTozsamosci = 1;
+            form.NumerDokumentu = "PN445566";
+            form.SendDataCommand.Execute(null);
+
+            Assert.Equal(new[] { "Nie zapisano elementu z powodu nieokreslonych błędów" }, messages);
+            using (var db = new HotelDbContext())
+            {
+                Assert.Equal(przed + 1, db.GoscieHotelowi.Count());
+                Assert.Equal("Ponowny", db.GoscieHotelowi.Single(g => g.NumerDokumentu == "PN445566").Nazwisko);
+            }
+        }
+
+        [Fact]
         public void NewPersonAndCompanyAreSavedWithTheirAddressAndFoundBySearch()
         {
             int przed;

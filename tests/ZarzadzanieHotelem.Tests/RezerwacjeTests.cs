@@ -20,7 +20,7 @@ using ZarzadzanieHotelem.ViewModel.Locators;
 namespace ZarzadzanieHotelem.Tests
 {
     /// <summary>
-    /// Jobs 23-26 as far as they run under Mono. Blocked: ReservationToDrawInCalendar holds a WPF Visual, so
+    /// Jobs 22-26 as far as they run under Mono. Blocked: ReservationToDrawInCalendar holds a WPF Visual, so
     /// CreateReservationCommand's lambda cannot be compiled (a reservation is stored here as it stores one) and
     /// ReservationChangeStanOfReservationViewModel (a field of that type) cannot be created: the status changes
     /// are not tested. Internal types of the app are reached by reflection: naming them from IL aborts Mono's
@@ -130,6 +130,26 @@ namespace ZarzadzanieHotelem.Tests
             var goscie = (List<GoscHotelowyForView>)Wywolaj(typeof(HotelGuestsLogic), new object[0], "PobierzNiezaznaczonychGosciHotelowych");
             Assert.Equal(998, goscie.Count);
             Assert.DoesNotContain(goscie, g => g.Id == 5 || g.Id == 6);
+        }
+
+        [Fact]
+        public void PasekPokoiUstawiaKalendarzNaPokojeWybraneWedlugStandarduINumerow()
+        {
+            // ReservationRoomsView and the calendar, as ReservationLocator joins them
+            var lokator = Nowy("ViewModel.Locators.ReservationLocator");
+            var pasek = (ViewModelBase)Daj(lokator, "RoomsCollection");
+            Wykonaj(pasek, "SetAllCommand"); // all rows (or the few of a found reservation) were chosen: this clears them
+            Ustaw(pasek, "IdStandardPokoju", (int?)2); // "Standard single D": rooms 1, 13, 25, ... of each floor
+            Wykonaj(pasek, "SetStandardCommand");
+            Ustaw(pasek, "NumbersName", "P105, P207-P999");
+            Wykonaj(pasek, "SetSpecyficRooms");
+            Wykonaj(pasek, "SetRoomsCommand");
+            pasek.Cleanup();
+
+            var wybrane = (List<RoomToReservationCalendar>)Daj(Daj(lokator, "Reservation"), "SelectedRooms");
+            Assert.Equal(new[] { "P101", "P105", "P113", "P125", "P137", "P149", "P161", "P201", "P207", "P213", "P225", "P237", "P249", "P261" },
+                wybrane.Select(p => p.Value));
+            Assert.Equal(3, wybrane.Single(p => p.Value == "P105").Capacity); // "Standard trio"
         }
 
         [Fact]

@@ -10,7 +10,8 @@ namespace ZarzadzanieHotelem.Tests
         public void FirstStartCreatesAndSeedsTheDatabaseOnce()
         {
             TestDatabase.Recreate();
-            TestDatabase.Start();
+            using (var db = new HotelDbContext())
+                db.Database.Initialize(force: true); // a second start of the program runs the initializer again
 
             using (var db = new HotelDbContext())
             {
