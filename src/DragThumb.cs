@@ -3,7 +3,7 @@
  * ancestor, which must be a Control placed directly in a Panel and positioned with Canvas.Left and
  * Canvas.Top. It applies the delta only if the moved rectangle stays wholly inside the moving
  * area, which starts at x 0 and y HeightOfAlarmArea and is the parent's width minus
- * WidthOfPassiveArea wide and the parent's full height tall. Otherwise it may pin the element to
+ * WidthOfPassiveArea wide and the parent's height less HeightOfAlarmArea tall. Otherwise it may pin the element to
  * an edge or corner of that area.
  */
 using System.Linq;
@@ -38,10 +38,10 @@ namespace ZarzadzanieHotelem
                 int height = (int)iOknoElement.ActualHeight;
                 int leftAreaOfMoving = 0;
                 int topAreaOfMoving = ApplicationSettings.HeightOfAlarmArea;
-                // Example: a parent of 1000 by 700 gives an area of Rect(0, 50, 900, 700), whose
-                // bottom edge is at 50 + 700.
+                // Example: a parent of 1000 by 700 gives an area of Rect(0, 50, 900, 650), whose
+                // bottom edge is the parent's bottom edge, 700.
                 int widthOfMovingArea = (int)parentPanel.ActualWidth - ApplicationSettings.WidthOfPassiveArea;
-                int heighthOfMovingArea = (int)(parentPanel.ActualHeight);
+                int heighthOfMovingArea = (int)(parentPanel.ActualHeight) - ApplicationSettings.HeightOfAlarmArea;
                 Rect movingRect = new Rect(left + e.HorizontalChange, top + e.VerticalChange, width, height);
                 Rect areaOfMovingRect = new Rect(leftAreaOfMoving, topAreaOfMoving, widthOfMovingArea, heighthOfMovingArea);
                 // Intersect shrinks the area rectangle to the overlap, so equal width and height

@@ -137,6 +137,16 @@ namespace ZarzadzanieHotelem.Controls
             //pobiera punkt w którym znajduje się myszka
             Point mouseposition = e.GetPosition(viewport3DROOT);
 
+            //zerowanie wyboru, gdy myszka zeszła z przycisku na puste miejsce; hitTestDown ustawi go ponownie, jeśli trafi w przycisk
+            selectedIndex = -1;
+            LabelDisplayTitle.Content = "Menu główne";
+            for (int i = 0; i < 10; i++)
+            {
+                if (isMouseOverPreviev[i])
+                    tabButton[i].Material = Application.Current.Resources[tabNameOfTexturasNormal[i]] as DiffuseMaterial;
+                isMouseOverPreviev[i] = false;
+            }
+
             //do każdego elementu viewport wywołuje metodę z parametrami sprawdzjącymi czy dany obiekt 3d został wykryty pod myszką
             VisualTreeHelper.HitTest(viewport3DROOT,
                     null,

@@ -62,6 +62,11 @@ namespace ZarzadzanieHotelem.Controls
         private bool isMessage;
 
         /// <summary>
+        /// informuje czy message jest w trakcie zanikania
+        /// </summary>
+        private bool isHiding;
+
+        /// <summary>
         /// konstruktor
         /// </summary>
         public ModernMessageBox()
@@ -84,6 +89,11 @@ namespace ZarzadzanieHotelem.Controls
         /// <param name="e"></param>
         private void MessageBox_MouseUp(object sender, MouseButtonEventArgs e)
         {
+            //drugie kliknięcie w trakcie zanikania nie uruchamia drugiego zaniku
+            if (isHiding)
+                return;
+            isHiding = true;
+
             //ustawienie animacji opacity tła i boksu risowanego messege-a
             var borderMessageAnimation = new DoubleAnimation()
             {
@@ -114,6 +124,7 @@ namespace ZarzadzanieHotelem.Controls
                 //po zakończeniu chowa powiadomienie, sprawdza czy znajdują się jakieś wiadomości w kolejce
                 // w przypadku wystąpienia wiadomości przekazuje ją do metody odpowiedzialnej za wyświetlenie powiadomienia
                 isMessage = false;
+                isHiding = false;
                 MessageBoxCollapsed = true;
                 if (messageQueue.Count!=0)
                     showMessage(messageQueue.Dequeue());

@@ -28,6 +28,8 @@ namespace ZarzadzanieHotelem.Controls
         private static CalendarDataCanvas calendarDataCanvas;
         private static CalendarHeaderDateInfo calendarHeaderDateInfo;
         private static DispatcherTimer propertyChangingDelayTimer;
+        private static RoutedEventHandler scrollViewerDataLoaded;
+        private static ScrollChangedEventHandler scrollViewerDataScrollChanged;
 
         private static WindowsReception actualWindowsReception;
 
@@ -220,14 +222,16 @@ namespace ZarzadzanieHotelem.Controls
             scrollViewerDateInfo.Content = calendarHeaderDateInfo;
 
             Children.Add(scrollViewerDateInfo);
-            
-            scrollViewerData.Loaded += (o, arg) =>
+
+            scrollViewerData.Loaded -= scrollViewerDataLoaded;
+            scrollViewerData.ScrollChanged -= scrollViewerDataScrollChanged;
+            scrollViewerData.Loaded += scrollViewerDataLoaded = (o, arg) =>
                                            {
                                                scrollViewerData.ScrollToHorizontalOffset(scrollViewerData.ScrollableWidth / 2);
                                                isEnabled = true;
                                            };
 
-            scrollViewerData.ScrollChanged += (o, arg) =>
+            scrollViewerData.ScrollChanged += scrollViewerDataScrollChanged = (o, arg) =>
                                                    {
                                                        scrollViewerRooms.ScrollToVerticalOffset(arg.VerticalOffset);
                                                        scrollViewerDateInfo.ScrollToHorizontalOffset(arg.HorizontalOffset);
@@ -262,7 +266,7 @@ namespace ZarzadzanieHotelem.Controls
             if (scrollViewerData.Parent != null)
             {
                 var parentCanvas = scrollViewerData.Parent as Canvas;
-                parentCanvas.Children.Clear();
+                parentCanvas.Children.Remove(scrollViewerData);
             }
 
             Children.Add(scrollViewerData);
@@ -584,7 +588,7 @@ namespace ZarzadzanieHotelem.Controls
 
             protected override void OnMouseMove(MouseEventArgs e)
             {
-                if (isDragging || (Keyboard.IsKeyDown(Key.LeftShift) && actualPointsReservationCollection != null))
+                if (isDragging || (Keyboard.IsKeyDown(Key.LeftShift) && parent.SelectedReservation != null && actualPointsReservationCollection != null && actualPointsReservationCollection.Any()))
                 {
                     var point = e.GetPosition(this);
 
@@ -655,7 +659,7 @@ namespace ZarzadzanieHotelem.Controls
                         var dataPoczatku = actualDateTime.AddDays(-timePeroid.Days);
                         var dataKoncaDateTimePlusLong = actualDateTime.AddDays(timePeroid.Days);
                         var startSelectedReservation = parent.SelectedReservation.StartDate;
-                        var endSelectedReservation = parent.SelectedReservation.StartDate.AddDays(parent.SelectedReservation.Days);
+                        var endSelectedReservation = parent.SelectedReservation.StartDate.AddDays(parent.SelectedReservation.Days - 1);
 
                         if (startSelectedReservation >= dataPoczatku
                             && startSelectedReservation <= dataKoncaDateTimePlusLong
@@ -697,7 +701,7 @@ namespace ZarzadzanieHotelem.Controls
 
                 refreshReservation();
 
-                reservationLogic = new ReservationLogic(actualDate.AddDays(-timePeroid.Days), actualDate.AddDays(timePeroid.Days), rooms.Select(r => r.Key).ToList());
+                reservationLogic = new ReservationLogic(actualDate.AddDays(-timePeroid.Days), actualDate.AddDays(timePeroid.Days), (rooms ?? new List<RoomToReservationCalendar>()).Select(r => r.Key).ToList());
 
                 AddVisual(reservationLogic.ZwrocKsztaltyObiektowRezerwacji());
             }

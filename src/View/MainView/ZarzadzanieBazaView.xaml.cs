@@ -142,7 +142,7 @@ namespace ZarzadzanieHotelem.View.MainView
       ButtonGoToFinanse.IsEnabled = false;
       ButtonGoToKlienci.IsEnabled = false;
       ButtonGoToObslugaHotelu.IsEnabled = false;
-      ButtonGoToElementarz.IsEnabled = false;
+      ButtonGoToMenu.IsEnabled = false;
     }
 
     private void enableButtonsInMenu()
@@ -151,7 +151,7 @@ namespace ZarzadzanieHotelem.View.MainView
       ButtonGoToFinanse.IsEnabled = true;
       ButtonGoToKlienci.IsEnabled = true;
       ButtonGoToObslugaHotelu.IsEnabled = true;
-      ButtonGoToElementarz.IsEnabled = true;
+      ButtonGoToMenu.IsEnabled = true;
     }
     #endregion
 
