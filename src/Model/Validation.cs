@@ -101,7 +101,7 @@ namespace ZarzadzanieHotelem.Model
         {
             if (value != null)
             {
-                Regex reg = new Regex(@"\d\d-\d\d\d");
+                Regex reg = new Regex(@"^\d\d-\d\d\d$");
                 if (!reg.IsMatch(value)) return "Niepoprawny format kodu pocztowego. Użyj formatu w stylu: (xx-xxx)";
             }
             return null;
@@ -111,7 +111,7 @@ namespace ZarzadzanieHotelem.Model
         {
             if (value != null)
             {
-                Regex reg = new Regex(@"\d\d(\s\d\d\d\d){6}");
+                Regex reg = new Regex(@"^\d\d(\s\d\d\d\d){6}$");
                 if (!reg.IsMatch(value)) return "Niepoprawny format numeru konta bankowego.\nUżyj formatu w stylu: (xx xxxx xxxx xxxx xxxx xxxx xxxx)";
             }
             return null;
@@ -146,7 +146,7 @@ namespace ZarzadzanieHotelem.Model
                         year = year.Substring(year.Length - 2);
                     }
                     if (year.Length == 1) year = "0" + year;
-                    string month = dateOfBorn.Month.ToString();
+                    string month = (dateOfBorn.Month + (dateOfBorn.Year >= 2000 ? 20 : 0)).ToString();
                     if (month.Length == 1) month = "0" + month;
                     string day = dateOfBorn.Day.ToString();
                     if (day.Length == 1) day = "0" + day;
@@ -191,7 +191,7 @@ namespace ZarzadzanieHotelem.Model
             return null;
         }
 
-        static int[] wagiREGON = new int[13] { 1, 2, 3, 4, 5, 6, 7, 8, 5, 1, 2, 3, 4 };
+        static int[] wagiREGON = new int[13] { 2, 4, 8, 5, 0, 9, 7, 3, 6, 1, 2, 4, 8 };
         /// <summary>
         /// Statyczna metoda walidująca REGON
         /// </summary>

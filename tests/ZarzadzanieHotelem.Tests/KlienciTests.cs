@@ -152,7 +152,7 @@ namespace ZarzadzanieHotelem.Tests
             Assert.True(firma.CzyPrawna);
             firma.DataUrodzenia = null;
             firma.Nazwa = "Kontraktex";
-            firma.REGON = "73147831311060";
+            firma.REGON = "63123456789019";
             firma.NIP = "1241159760";
             firma.Miejscowosc = "Radom";
             firma.SaveCommand.Execute(null);
@@ -204,6 +204,11 @@ namespace ZarzadzanieHotelem.Tests
         public void ContractorWithAWrongPeselIsRefusedAndStoresNothing()
         {
             var form = locator.NowyKontrahent;
+            // born in 2000 or later: the PESEL month is the birth month plus 20
+            form.DataUrodzenia = new DateTime(2003, 5, 14);
+            form.PESEL = "03251412345";
+            Assert.Equal("", form["PESEL"]);
+
             form.Imie = "Bezpesel";
             form.DataUrodzenia = new DateTime(1990, 1, 2);
             form.PESEL = "90010312345";

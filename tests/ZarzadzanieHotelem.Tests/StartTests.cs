@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 using ZarzadzanieHotelem.Model.Database;
@@ -27,9 +28,13 @@ namespace ZarzadzanieHotelem.Tests
                 Assert.Equal(50, db.Kontrahenci.Count(k => !k.CzyFizyczna && k.REGON != null && k.PESEL == null));
                 Assert.Equal(12, db.PozycjeCennikaPokoje.Count(p => p.IdCennikPokoje == 1));
 
-                // the seed's PESEL rule (DataUrodzeniaPesel): birth date as yyMMdd, then a fixed tail
-                var osoba = db.Kontrahenci.First(k => k.CzyFizyczna && k.IdKontrahent > 10);
+                // the seed's PESEL rule (DataUrodzeniaPesel): birth date as yyMMdd, the month plus 20 from 2000 on, then a fixed tail
+                var rok2000 = new DateTime(2000, 1, 1);
+                var osoba = db.Kontrahenci.First(k => k.CzyFizyczna && k.DataUrodzenia < rok2000);
                 Assert.Equal(osoba.DataUrodzenia.Value.ToString("yyMMdd") + "12898", osoba.PESEL);
+                var mlodsza = db.Kontrahenci.First(k => k.CzyFizyczna && k.DataUrodzenia >= rok2000);
+                var d = mlodsza.DataUrodzenia.Value;
+                Assert.Equal(d.ToString("yy") + (d.Month + 20) + d.ToString("dd") + "12898", mlodsza.PESEL);
             }
         }
     }

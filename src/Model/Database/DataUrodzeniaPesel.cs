@@ -14,7 +14,7 @@ namespace ZarzadzanieHotelem.Model.Database
 
             string date = dataUrodzenia.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
-            this.pesel = pesel + date.Substring(2, 2) + date.Substring(5, 2) + date.Substring(8, 2);
+            this.pesel = pesel + date.Substring(2, 2) + (dataUrodzenia.Month + (dataUrodzenia.Year >= 2000 ? 20 : 0)).ToString("00") + date.Substring(8, 2);
             this.pesel += "12898";
          
 
