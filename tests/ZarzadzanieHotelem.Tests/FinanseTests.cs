@@ -115,11 +115,25 @@ namespace ZarzadzanieHotelem.Tests
         public void CennikNieZapisanyGdyDataNiePoPoprzednimLubBrakStawki()
         {
             CennikPokoje otwarty;
+            PozycjaCennikaPokoje pozycja;
             int ile;
             using (var db = new HotelDbContext())
             {
                 otwarty = db.CennikiPokoje.Single(c => c.DataZakonczenia == null);
                 ile = db.CennikiPokoje.Count();
+                pozycja = db.PozycjeCennikaPokoje.First(p => p.IdCennikPokoje == otwarty.IdCennikPokoje && p.Dostepnosc);
+            }
+
+            // a rate of the open list that is no longer offered: the form opens with that standard's rate left to choose
+            using (var db = new HotelDbContext()) { db.StawkiVat.Find(pozycja.IdStawkaVat).Dostepnosc = false; db.SaveChanges(); }
+            try
+            {
+                var poWycofaniu = new NowyCennikViewModel(false, -1, "Nowy cennik pokoi");
+                Assert.Null(poWycofaniu.ListaCenStandardow.Single(c => c.IdStandarduPokoju == pozycja.IdStandardPokoju).IdStawkiVatDlaCeny);
+            }
+            finally
+            {
+                using (var db = new HotelDbContext()) { db.StawkiVat.Find(pozycja.IdStawkaVat).Dostepnosc = true; db.SaveChanges(); }
             }
 
             var zaWczesny = new NowyCennikViewModel(false, -1, "Nowy cennik pokoi") { Nazwa = "Za wczesny", DataRozpoczecia = otwarty.DataRozpoczecia };

@@ -262,7 +262,7 @@ namespace ZarzadzanieHotelem.Tests
             pdftotext.WaitForExit();
             File.Delete(plik);
             foreach (string fragment in new[] { hotel.Nazwa, "NIP:" + hotel.NIP, kontrahent.Imie + " " + kontrahent.Nazwisko,
-                "Pobyt hotelowy", "Minibar", "Razem do zapłaty: " + string.Format("{0:f2}", 462m), "Sposób zapłaty: gotówka" })
+                "Pobyt hotelowy", "Minibar", 100.00m.ToString(), "Razem do zapłaty: " + string.Format("{0:f2}", 462m), "Sposób zapłaty: gotówka" })
                 Assert.Contains(fragment, tekst);
             Assert.Equal(new[] { "Przed dokonaniem rozliczenia należy wybrać kontrahenta", "Tego elementu nie można usunąć. Jest on podstawa rozliczenia.",
                 "Dokonano już rozliczenia pobytu.", "Faktura została zapisa w domyślnym folderze aplikacji" }, komunikaty);

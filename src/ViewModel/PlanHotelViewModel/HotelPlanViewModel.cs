@@ -66,6 +66,7 @@ namespace ZarzadzanieHotelem.ViewModel.PlanHotelViewModel
                 // code, and it also throws for a null KodPlan.
                 this.Add(pvm.KodPlan, pvm);
             }
+            db.Dispose();
         }
     }
 }

@@ -555,7 +555,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                     tabelaTrzecia.AddCell(new Phrase(item.Nazwa, font8));
                     tabelaTrzecia.AddCell(new Phrase((item.Ilosc).ToString(), font8));
                     tabelaTrzecia.AddCell(new Phrase(item.JednostkaMiary.Nazwa, font8));
-                    tabelaTrzecia.AddCell(new Phrase(((item.CenaNetto) * (item.Ilosc)).ToString(), font8));
+                    tabelaTrzecia.AddCell(new Phrase((item.CenaNetto).ToString(), font8));
                     tabelaTrzecia.AddCell(new Phrase((item.StawkaVat.Nazwa).ToString(), font8));
                     tabelaTrzecia.AddCell(new Phrase((item.CenaNetto +(item.CenaNetto*item.StawkaVat.Wartosc/100)).ToString(), font8));
                     i++;
@@ -589,18 +589,16 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
 
                 // Closing the document writes the PDF content.
                 Doc.Close();
-
+                MessageBoxZH.ShowMessageBox("Faktura została zapisa w domyślnym folderze aplikacji", TypeOfMessage.Information);
 
             }
             finally
             {
-                // The finally block closes the writer and shows the saved message on both the
-                // normal path and the exception path. Any exception still propagates to the
-                // caller.
+                // The finally block closes the writer on both the normal path and the exception
+                // path; the saved message is shown only on the normal path. Any exception still
+                // propagates to the caller.
                 if (wri != null)
                     wri.Close();
-
-                MessageBoxZH.ShowMessageBox("Faktura została zapisa w domyślnym folderze aplikacji", TypeOfMessage.Information);
             }
         }
     }

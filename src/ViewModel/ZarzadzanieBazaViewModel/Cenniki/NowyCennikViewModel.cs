@@ -172,7 +172,8 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
             {
                 this.item = new CennikPokoje();
             }
-            this.DataRozpoczecia = GeneralHelper.GetSimplyActualDate();
+            if (!isModifityVersion)
+                this.DataRozpoczecia = GeneralHelper.GetSimplyActualDate();
             poprzedniCennik = db.CennikiPokoje.FirstOrDefault(cennik => cennik.DataZakonczenia == null);
             var stawkiVat = db.StawkiVat.Where(stawka => stawka.Dostepnosc).Select(stawka => new KeyAndValue()
             {
@@ -204,7 +205,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
                         this.ListaCenStandardow.Add(new CenaStandarduPokojuViewModel(standard.IdStandardPokoju,  stawkiVat, standard.Nazwa)
                         {
                             Cena = cenaStandarduPoprzeniegoCennika.CenaNetto,
-                            IdStawkiVatDlaCeny = cenaStandarduPoprzeniegoCennika.IdStawkaVat,
+                            IdStawkiVatDlaCeny = stawkiVat.Any(stawka => stawka.Key == cenaStandarduPoprzeniegoCennika.IdStawkaVat) ? cenaStandarduPoprzeniegoCennika.IdStawkaVat : (int?)null,
                             
                         });
                     }
@@ -292,7 +293,11 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
 
                 item.DataZakonczenia = null;
                 item.Dostepnosc = true;
-                db.CennikiPokoje.Add(item);
+                if (db.Entry(item).State == System.Data.Entity.EntityState.Detached)
+                    db.CennikiPokoje.Add(item);
+                else if (isModifityVersion)
+                    foreach (PozycjaCennikaPokoje staraPozycja in db.PozycjeCennikaPokoje.Where(poz => poz.IdCennikPokoje == item.IdCennikPokoje && poz.Dostepnosc).ToList())
+                        staraPozycja.Dostepnosc = false;
                 db.SaveChanges();
                 foreach (CenaStandarduPokojuViewModel cenaStd in ListaCenStandardow)
                 {
@@ -313,14 +318,11 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
                     MessageBoxZH.ShowMessageBox("Zmodyfikowano pomyślnie", TypeOfMessage.Information);
                 else
                     MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
+                close();
             }
             catch (Exception)
             {
                 MessageBoxZH.ShowMessageBox("Nie zapisano elementu z powodu nieokreslonych błędów", TypeOfMessage.Error);
-            }
-            finally
-            {
-                close();
             }
         }
 
@@ -335,7 +337,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Cenniki
                     error += Validation.IsRequired(Nazwa, NazwaPropertyName);
                     break;
                 case DataRozpoczeciaPropertyName:
-                    if (poprzedniCennik != null)
+                    if (poprzedniCennik != null && poprzedniCennik != item)
                     {
                         if (DataRozpoczecia <= poprzedniCennik.DataRozpoczecia)
                         {

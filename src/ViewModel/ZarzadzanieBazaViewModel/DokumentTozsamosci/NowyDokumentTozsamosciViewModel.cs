@@ -75,15 +75,12 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.DokumentTozsamos
                     MessageBoxZH.ShowMessageBox("Zmodyfikowano pomyślnie", TypeOfMessage.Information);
                 else
                     MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
+                close();
             }
             catch (Exception)
             {
                 MessageBoxZH.ShowMessageBox("Nie zapisano elementu z powodu nieokreslonych błędów",
                                             TypeOfMessage.Error);
-            }
-            finally
-            {
-                close();
             }
         }
 

@@ -63,6 +63,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.DokumentTozsamos
         /// </summary>
         protected override void loadMainList()
         {
+            db.Dispose();
             db = new HotelDbContext();
             if (string.IsNullOrEmpty(SearchText))
             {

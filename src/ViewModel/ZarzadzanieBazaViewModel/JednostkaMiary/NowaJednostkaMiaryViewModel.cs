@@ -100,16 +100,13 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.JednostkaMiary
                     MessageBoxZH.ShowMessageBox(
                         "Zapisano pomyślnie",
                         TypeOfMessage.Information);
+                close();
             }
             catch (Exception)
             {
                 MessageBoxZH.ShowMessageBox(
                     "Nie zapisano elementu z powodu nieokreslonych błędów",
                     TypeOfMessage.Error);
-            }
-            finally
-            {
-                close();
             }
         }
 

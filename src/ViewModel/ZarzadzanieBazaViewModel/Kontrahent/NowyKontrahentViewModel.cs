@@ -419,10 +419,10 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
                     MessageBoxZH.ShowMessageBox("Zmodyfikowano pomyślnie", TypeOfMessage.Information);
                 else
                     MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
+                close();
             }
             catch (Exception)
             { MessageBoxZH.ShowMessageBox("Nie zapisano elementu z powodu nieokreslonych błędów", TypeOfMessage.Error); }
-            finally { close(); }
         }
 
         protected override string getError(string propertyName)

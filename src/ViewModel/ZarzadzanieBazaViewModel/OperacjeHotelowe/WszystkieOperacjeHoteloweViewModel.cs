@@ -64,7 +64,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.OperacjeHotelowe
                 }
                 catch (Exception)
                 {
-
+                    MessageBoxZH.ShowMessageBox("Wystąpił błąd podczas wykonywania operacji na bazie danych", TypeOfMessage.Error);
                 }
             }
             else

@@ -441,14 +441,11 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Pracownik
                     MessageBoxZH.ShowMessageBox("Zmodyfikowano pomyślnie", TypeOfMessage.Information);
                 else
                     MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
+                close();
             }
             catch (Exception)
             {
                 MessageBoxZH.ShowMessageBox("Nie zapisano elementu z powodu nieokreslonych błędów", TypeOfMessage.Error);
-            }
-            finally
-            {
-                close();
             }
         }
 

@@ -129,14 +129,11 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.StandardPokoju
                 Messenger.Default.Send<object>(null, typeof(WszystkieStandardyPokojuViewModel).Name);
                 if (isModifityVersion) MessageBoxZH.ShowMessageBox("Zmodyfikowano pomyślnie", TypeOfMessage.Information);
                 else MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
+                close();
             }
             catch (Exception)
             {
                 MessageBoxZH.ShowMessageBox("Nie zapisano elementu z powodu nieokreslonych błędów", TypeOfMessage.Error);
-            }
-            finally
-            {
-                close();
             }
         }
 

@@ -107,14 +107,11 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.StawkaVAT
                 Messenger.Default.Send<object>(null, typeof(WszystkieStawkiVATViewModel).Name);
                 if (isModifityVersion) MessageBoxZH.ShowMessageBox("Zmodyfikowano pomyślnie", TypeOfMessage.Information);
                 else MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
+                close();
             }
             catch (Exception)
             {
                 MessageBoxZH.ShowMessageBox("Nie zapisano elementu z powodu nieokreslonych błędów", TypeOfMessage.Error);
-            }
-            finally
-            {
-                close();
             }
         }//koniec metody Zapisz rekord
 

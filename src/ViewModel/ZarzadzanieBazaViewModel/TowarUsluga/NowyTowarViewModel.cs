@@ -265,14 +265,11 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.TowarUsluga
                     MessageBoxZH.ShowMessageBox("Zmodyfikowano pomyślnie", TypeOfMessage.Information);
                 else
                     MessageBoxZH.ShowMessageBox("Zapisano pomyślnie", TypeOfMessage.Information);
+                close();
             }
             catch (System.Exception)
             {
                 MessageBoxZH.ShowMessageBox("Nie zapisano elementu z powodu nieokreslonych błędów", TypeOfMessage.Error);
-            }
-            finally
-            {
-                close();
             }
         }
     }

@@ -51,6 +51,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.TowarUsluga
 
         protected override void loadMainList()
         {
+            db.Dispose();
             db = new HotelDbContext();
             if (String.IsNullOrEmpty(SearchText))
             {
