@@ -6,7 +6,7 @@ namespace ZarzadzanieHotelem.Model.Database
     {
         public Adres GetAdres()
         {
-            Adres adres = new Adres
+            return new Adres
                 {
                     Dostepnosc = true,
                     Gmina = "Nowy Sącz",
@@ -17,7 +17,6 @@ namespace ZarzadzanieHotelem.Model.Database
                     NumerDomu = "23",
                     Ulica = "Limanowskiego"
                 };
-            return adres;
         }
 
         public string GetRegon()
