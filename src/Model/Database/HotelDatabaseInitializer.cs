@@ -57,9 +57,9 @@ namespace ZarzadzanieHotelem.Model.Database
             //Pokoje hotelowe
             for (int i = 1; i <= 70; i++)
             {
-                string ii = i.ToString();
-                if (ii.Length == 1)
-                    ii = "0" + ii;
+                string numerNaPietrze = i.ToString();
+                if (numerNaPietrze.Length == 1)
+                    numerNaPietrze = "0" + numerNaPietrze;
 
                 context.Pokoje.Add
                 (
@@ -70,8 +70,8 @@ namespace ZarzadzanieHotelem.Model.Database
                             Dostepnosc = true,
                             IdPokoj = i,
                             IdStandardPokoju = (i % 12) + 1,
-                            KodPlan = "P" + ii + "_1",
-                            NumerPokoju = "P1" + ii,
+                            KodPlan = "P" + numerNaPietrze + "_1",
+                            NumerPokoju = "P1" + numerNaPietrze,
                             NumerTelefonu = "555-000-101",
                             Pietro = 1
                         }
@@ -81,9 +81,9 @@ namespace ZarzadzanieHotelem.Model.Database
 
             for (int i = 1; i <= 70; i++)
             {
-                string ii = i.ToString();
-                if (ii.Length == 1)
-                    ii = "0" + ii;
+                string numerNaPietrze = i.ToString();
+                if (numerNaPietrze.Length == 1)
+                    numerNaPietrze = "0" + numerNaPietrze;
 
                 context.Pokoje.Add
                     (
@@ -94,8 +94,8 @@ namespace ZarzadzanieHotelem.Model.Database
                         Dostepnosc = true,
                         IdPokoj = i,
                         IdStandardPokoju = (i % 12) + 1,
-                        KodPlan = "P" + ii + "_2",
-                        NumerPokoju = "P2" + ii,
+                        KodPlan = "P" + numerNaPietrze + "_2",
+                        NumerPokoju = "P2" + numerNaPietrze,
                         NumerTelefonu = "555-000-202",
                         Pietro = 2
                     }
@@ -160,9 +160,9 @@ namespace ZarzadzanieHotelem.Model.Database
                 date = date.AddYears(-i);
                 date = date.AddMonths(-i);
                 date = date.AddDays(-i);
-                DataUrodzeniaPesel bd = new DataUrodzeniaPesel(date);
-                pracownik.PESEL = bd.Pesel;
-                pracownik.DataUrodzenia = bd.DataUrodzenia;
+                DataUrodzeniaPesel dataUrodzeniaPesel = new DataUrodzeniaPesel(date);
+                pracownik.PESEL = dataUrodzeniaPesel.Pesel;
+                pracownik.DataUrodzenia = dataUrodzeniaPesel.DataUrodzenia;
                 pracownik.Email = "gg@mail.example";
                 pracownik.Telefon = "55-00-001";
 
