@@ -7,7 +7,7 @@ namespace ZarzadzanieHotelem.Model.Database
     {
         private readonly string pesel;
 
-        private DateTime bi;
+        private DateTime dataUrodzenia;
         public DataUrodzeniaPesel(DateTime dataUrodzenia)
         {
             DataUrodzenia = dataUrodzenia;
@@ -22,8 +22,8 @@ namespace ZarzadzanieHotelem.Model.Database
 
         public DateTime DataUrodzenia
         {
-            get { return bi; }
-            set { bi = value; }
+            get { return dataUrodzenia; }
+            set { dataUrodzenia = value; }
         }
 
 
