@@ -35,7 +35,7 @@ namespace ZarzadzanieHotelem.Model.Logic
             using (HotelDbContext db = new HotelDbContext())
             {                                          
                 //pobranie pokojow zajetych w danym przedziale czasu
-                var tmpPokojeZajete = (from po in db.OperacjeHotelowe_Pokoje
+                var pokojeZajete = (from po in db.OperacjeHotelowe_Pokoje
                                       where (
                                               //poczatek zawiera wlasser przedzial                
                                               (po.OperacjaHotelowa.DataRozpoczeciaPobytu <= dateTo && po.OperacjaHotelowa.DataRozpoczeciaPobytu >=dateFrom) || 
@@ -46,9 +46,9 @@ namespace ZarzadzanieHotelem.Model.Logic
                                         select po.Pokoj).AsEnumerable();
 
 
-                var  tmp= (from pokoj in db.Pokoje select pokoj).ToList();
+                var  wszystkiePokoje= (from pokoj in db.Pokoje select pokoj).ToList();
 
-                var pokojeWolne = tmp.Except(tmpPokojeZajete);
+                var pokojeWolne = wszystkiePokoje.Except(pokojeZajete);
 
                 var listaFinal = pokojeWolne.Select(pokoj => new PokojForView() {                                     
                                                         Id = pokoj.IdPokoj,                                                         
