@@ -22,7 +22,7 @@ namespace ZarzadzanieHotelem.Model.Logic
 
     public decimal ObliczKosztPobytu(List<int> listaIdWynajetychPokoi)
     {
-		decimal roznica = 0;
+		decimal kosztDoby = 0;
       using (HotelDbContext db = new HotelDbContext())
       {
         CennikPokoje cennikWpokoje = db.CennikiPokoje.Where(c => c.DataZakonczenia != null && c.Dostepnosc && c.DataRozpoczecia <= dataDokonaniaRezerwaji && c.DataZakonczenia >= dataDokonaniaRezerwaji).FirstOrDefault();
@@ -33,9 +33,9 @@ namespace ZarzadzanieHotelem.Model.Logic
           cennikWpokoje = db.CennikiPokoje.Where(c => c.DataZakonczenia == null).First();
         }
 
-        foreach(var p in db.PozycjeCennikaPokoje.Where(poz => poz.IdCennikPokoje == cennikWpokoje.IdCennikPokoje && poz.Dostepnosc).ToList())
+        foreach(var pozycja in db.PozycjeCennikaPokoje.Where(poz => poz.IdCennikPokoje == cennikWpokoje.IdCennikPokoje && poz.Dostepnosc).ToList())
         {
-          pozycjeCennik.Add(p.IdStandardPokoju, p.CenaNetto + p.CenaNetto * p.StawkaVat.Wartosc / 100);
+          pozycjeCennik.Add(pozycja.IdStandardPokoju, pozycja.CenaNetto + pozycja.CenaNetto * pozycja.StawkaVat.Wartosc / 100);
         }
 
         int idStandardPokoju;
@@ -43,13 +43,11 @@ namespace ZarzadzanieHotelem.Model.Logic
         foreach (int idPokoj in listaIdWynajetychPokoi)
         {
           idStandardPokoju = db.Pokoje.Find(idPokoj).IdStandardPokoju;
-          roznica += pozycjeCennik[idStandardPokoju];
+          kosztDoby += pozycjeCennik[idStandardPokoju];
         }
       }
 
-		decimal result = roznica * czasTrwaniaPobytu;
-      
-      return result;
+      return kosztDoby * czasTrwaniaPobytu;
     }
   }
 }
