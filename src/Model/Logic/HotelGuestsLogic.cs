@@ -25,11 +25,11 @@ namespace ZarzadzanieHotelem.Model.Logic
             if (ListaIdGosciJuzZaznaczonych == null)
                 throw new Exception("Lista gości nie wybranych nie powinna byc nullem w momecie wyznaczania listy gości do wyboru do pokoju");
 
-            List<GoscHotelowyForView> wybraniGosciForView;
+            List<GoscHotelowyForView> niezaznaczeniGosciForView;
 
             using (HotelDbContext hotelDbContext = new HotelDbContext())
             {
-                wybraniGosciForView = hotelDbContext.GoscieHotelowi.Where(gosc => 
+                niezaznaczeniGosciForView = hotelDbContext.GoscieHotelowi.Where(gosc => 
                     gosc.Dostepnosc).Select(gosc => new GoscHotelowyForView()
                 {
                     Id = gosc.IdGoscHotelowy,
@@ -43,14 +43,14 @@ namespace ZarzadzanieHotelem.Model.Logic
 
                 foreach (int goscId in ListaIdGosciJuzZaznaczonych)
                 {
-                    GoscHotelowyForView wybranyGosc = wybraniGosciForView.FirstOrDefault(gosc => gosc.Id == goscId);
+                    GoscHotelowyForView wybranyGosc = niezaznaczeniGosciForView.FirstOrDefault(gosc => gosc.Id == goscId);
                     if (wybranyGosc != null)
                     {
-                        wybraniGosciForView.Remove(wybranyGosc);
+                        niezaznaczeniGosciForView.Remove(wybranyGosc);
                     }
                 }
             }
-            return wybraniGosciForView;
+            return niezaznaczeniGosciForView;
         }
     }
 }
