@@ -41,29 +41,29 @@ namespace ZarzadzanieHotelem.Model.Logic
 
       using (HotelDbContext db = new HotelDbContext())
       {
-        var tmp = db.OperacjeHotelowe.Where(rezerwacja => (rezerwacja.DataRozpoczeciaPobytu <= dataDo && rezerwacja.DataRozpoczeciaPobytu >= dataOd ||
+        var operacje = db.OperacjeHotelowe.Where(rezerwacja => (rezerwacja.DataRozpoczeciaPobytu <= dataDo && rezerwacja.DataRozpoczeciaPobytu >= dataOd ||
                                                  rezerwacja.DataZakonczeniaPobytu <= dataDo && rezerwacja.DataZakonczeniaPobytu >= dataOd ||
                                                  rezerwacja.DataRozpoczeciaPobytu <= dataOd && rezerwacja.DataZakonczeniaPobytu >= dataDo) &&
                               rezerwacja.Dostepnosc && rezerwacja.IdStatusOperacjiHotelowej != 3).ToList();
 
-        foreach(var r in tmp)
+        foreach(var operacja in operacje)
         {
-          var tmpR = new ReservationToDrawInCalendar();
-          tmpR.GuestData = r.GoscHotelowy.Imie + " " + r.GoscHotelowy.Nazwisko;
-          tmpR.Id = r.IdOperacjaHotelowa;
-          tmpR.Days = r.IloscDni;
-          tmpR.StartTime = r.DataRozpoczeciaPobytu.Value;
-          tmpR.Status = r.IdStatusOperacjiHotelowej;
+          var rezerwacjaDoNarysowania = new ReservationToDrawInCalendar();
+          rezerwacjaDoNarysowania.GuestData = operacja.GoscHotelowy.Imie + " " + operacja.GoscHotelowy.Nazwisko;
+          rezerwacjaDoNarysowania.Id = operacja.IdOperacjaHotelowa;
+          rezerwacjaDoNarysowania.Days = operacja.IloscDni;
+          rezerwacjaDoNarysowania.StartTime = operacja.DataRozpoczeciaPobytu.Value;
+          rezerwacjaDoNarysowania.Status = operacja.IdStatusOperacjiHotelowej;
 
-          foreach(var p in r.OperacjaHotelowa_Pokoj)
+          foreach(var p in operacja.OperacjaHotelowa_Pokoj)
           {
             if(listaIdPokoi.Contains(p.Pokoj.IdPokoj))
             {
-              tmpR.AddToListIdRoom(p.Pokoj.IdPokoj);
+              rezerwacjaDoNarysowania.AddToListIdRoom(p.Pokoj.IdPokoj);
             }
           }
 
-          listaRezerwacjiLocalna.Add(tmpR);
+          listaRezerwacjiLocalna.Add(rezerwacjaDoNarysowania);
         }
       }
 
@@ -101,7 +101,7 @@ namespace ZarzadzanieHotelem.Model.Logic
 
       DrawingVisual drawingVisual = new DrawingVisual();
 
-      using (DrawingContext rrc = drawingVisual.RenderOpen())
+      using (DrawingContext drawingContext = drawingVisual.RenderOpen())
       {
         Brush kolorOperacji;
 
@@ -127,8 +127,8 @@ namespace ZarzadzanieHotelem.Model.Logic
         foreach (int idWiersz in idWierszVisibleInCalendar)
         {
           idWierszDoNarysowania = idWiersz;
-          rrc.DrawRoundedRectangle(kolorOperacji, pen, new Rect(new Point(pozycjaPoczatkuRezerwacjiXInCalendar * szerJednegoDnia + margin, idWierszDoNarysowania * wysPolaJednegoPokoju + margin), new Size((pozycjaKoncaRezerwacjiXInCalendar - pozycjaPoczatkuRezerwacjiXInCalendar) * szerJednegoDnia - 2 * margin, wysPolaJednegoPokoju - 2 * margin)), 5, 5);
-          rrc.DrawText(new FormattedText(operacja.GuestData, System.Globalization.CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Verdana"), 12, Brushes.Black), new Point(pozycjaPoczatkuRezerwacjiXInCalendar * szerJednegoDnia + margin + 5, idWierszDoNarysowania * wysPolaJednegoPokoju + margin + 1));
+          drawingContext.DrawRoundedRectangle(kolorOperacji, pen, new Rect(new Point(pozycjaPoczatkuRezerwacjiXInCalendar * szerJednegoDnia + margin, idWierszDoNarysowania * wysPolaJednegoPokoju + margin), new Size((pozycjaKoncaRezerwacjiXInCalendar - pozycjaPoczatkuRezerwacjiXInCalendar) * szerJednegoDnia - 2 * margin, wysPolaJednegoPokoju - 2 * margin)), 5, 5);
+          drawingContext.DrawText(new FormattedText(operacja.GuestData, System.Globalization.CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Verdana"), 12, Brushes.Black), new Point(pozycjaPoczatkuRezerwacjiXInCalendar * szerJednegoDnia + margin + 5, idWierszDoNarysowania * wysPolaJednegoPokoju + margin + 1));
         }
       }
 
@@ -139,17 +139,17 @@ namespace ZarzadzanieHotelem.Model.Logic
     public Visual ZaznaczOperacje(ReservationToDrawInCalendar operacja)
     {
       this.UsunRezerwacje(operacja.Id);
-      var tmp = this.NarysujOperacje(operacja, 1);
+      var ksztaltOperacji = this.NarysujOperacje(operacja, 1);
       this.Dodajrezerwacje(operacja);
-      return tmp;
+      return ksztaltOperacji;
     }
 
     public Visual OdznaczOperacje(ReservationToDrawInCalendar operacja)
     {
       this.UsunRezerwacje(operacja.Id);
-      var tmp = this.NarysujOperacje(operacja, 3);
+      var ksztaltOperacji = this.NarysujOperacje(operacja, 3);
       this.Dodajrezerwacje(operacja);
-      return tmp;
+      return ksztaltOperacji;
     }
 
     public IEnumerable<Visual> ZwrocKsztaltyObiektowRezerwacji()
@@ -191,9 +191,9 @@ namespace ZarzadzanieHotelem.Model.Logic
 
       DrawingVisual drawingVisual = new DrawingVisual();
 
-      using (DrawingContext rrc = drawingVisual.RenderOpen())
+      using (DrawingContext drawingContext = drawingVisual.RenderOpen())
       {
-        rrc.DrawRoundedRectangle(Brushes.Silver, pen, new Rect(new Point(pt.X + margin, pt.Y + margin), new Size(dlugosc * szerJednegoDnia - 2 * margin, wysPolaJednegoPokoju - 2 * margin)), 5, 5);
+        drawingContext.DrawRoundedRectangle(Brushes.Silver, pen, new Rect(new Point(pt.X + margin, pt.Y + margin), new Size(dlugosc * szerJednegoDnia - 2 * margin, wysPolaJednegoPokoju - 2 * margin)), 5, 5);
       }
 
       return drawingVisual;
