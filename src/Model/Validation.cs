@@ -125,20 +125,20 @@ namespace ZarzadzanieHotelem.Model
         /// <returns></returns>
         public static String IsPESEL(String value, DateTime dateOfBorn)
         {
-            bool result = false;
+            bool invalid = false;
 
             if (value != null)
             {
-                if (value.Length != 11) result = true;
+                if (value.Length != 11) invalid = true;
 
-                if (!result)
+                if (!invalid)
                 {
                     Regex reg = new Regex(@"^\d{11}$");
-                    if (!reg.IsMatch(value)) result = true;
+                    if (!reg.IsMatch(value)) invalid = true;
                 }
 
                 //Czy data zawiera w sobie poprzez format PESELU
-                if (!result)
+                if (!invalid)
                 {
                     string year = dateOfBorn.Year.ToString();
                     if (year.Length > 2)
@@ -150,11 +150,11 @@ namespace ZarzadzanieHotelem.Model
                     if (month.Length == 1) month = "0" + month;
                     string day = dateOfBorn.Day.ToString();
                     if (day.Length == 1) day = "0" + day;
-                    if (!value.StartsWith(year + month + day)) result = true;
+                    if (!value.StartsWith(year + month + day)) invalid = true;
                 }
 
             }
-            if (result) return "Nieprawidłowy numer PESEL";
+            if (invalid) return "Nieprawidłowy numer PESEL";
             return null;
         }
 
