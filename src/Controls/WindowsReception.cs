@@ -96,9 +96,7 @@ namespace ZarzadzanieHotelem.Controls
 
         private static void refreshWhenPropertyChanged(DependencyObject control, DependencyPropertyChangedEventArgs e)
         {
-            var actualControl = control as WindowsReception;
-
-            actualWindowsReception = actualControl;
+            actualWindowsReception = control as WindowsReception;
 
             if (propertyChangingDelayTimer.IsEnabled)
             {
@@ -425,8 +423,7 @@ namespace ZarzadzanieHotelem.Controls
                                                                                 reservationLogic.UsunRezerwacje(p.Id);
                                                                             }
                                                                             reservationLogic.Dodajrezerwacje(p);
-                                                                            var a = reservationLogic.NarysujOperacje(p, 3);
-                                                                            AddVisual(a);
+                                                                            AddVisual(reservationLogic.NarysujOperacje(p, 3));
                                                                         });
             }
 
