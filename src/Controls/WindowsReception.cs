@@ -457,13 +457,13 @@ namespace ZarzadzanieHotelem.Controls
 
             private Point getRoundPointAndIndexes(Point orginal, out int indexX, out int indexY)
             {
-                int newY = (int)orginal.X - (int)orginal.X % WindowsReception.ReservationTileWidth;
-                int newX = (int)orginal.Y - (int)orginal.Y % WindowsReception.TileHeight;
+                int newX = (int)orginal.X - (int)orginal.X % WindowsReception.ReservationTileWidth;
+                int newY = (int)orginal.Y - (int)orginal.Y % WindowsReception.TileHeight;
 
-                indexX = newY / WindowsReception.ReservationTileWidth;
-                indexY = newX / WindowsReception.TileHeight;
+                indexX = newX / WindowsReception.ReservationTileWidth;
+                indexY = newY / WindowsReception.TileHeight;
 
-                return new Point(newY, newX);
+                return new Point(newX, newY);
             }
 
             private int getIndexXByPoint(Point p)
@@ -523,11 +523,11 @@ namespace ZarzadzanieHotelem.Controls
                     actualPointsReservationCollection = new List<Point>();
                 }
 
-                var r = reservationLogic.SpradzCzyRezerwacjaIZwroc(realDate, rooms[indexY].Key);
+                var clickedReservation = reservationLogic.SpradzCzyRezerwacjaIZwroc(realDate, rooms[indexY].Key);
 
-                if (r != null)
+                if (clickedReservation != null)
                 {
-                    if (selectedVisualReservation == r)
+                    if (selectedVisualReservation == clickedReservation)
                     {
                         return;
                     }
@@ -538,15 +538,15 @@ namespace ZarzadzanieHotelem.Controls
                         AddVisual(reservationLogic.OdznaczOperacje(selectedVisualReservation));
                     }
 
-                    ReservationLocator.ActualChageStateRezervation = r;
+                    ReservationLocator.ActualChageStateRezervation = clickedReservation;
                     Messenger.Default.Send<Type>(typeof(ReservationChangeStanOfReservationView), "RM");
 
                     parent.SelectedReservation = null;
-                    remove(r.DrawedReservation);
+                    remove(clickedReservation.DrawedReservation);
 
-                    AddVisual(reservationLogic.ZaznaczOperacje(r));
+                    AddVisual(reservationLogic.ZaznaczOperacje(clickedReservation));
 
-                    selectedVisualReservation = r;
+                    selectedVisualReservation = clickedReservation;
                 }
                 else
                 {
@@ -555,15 +555,15 @@ namespace ZarzadzanieHotelem.Controls
                     if (startDate <= realDate)
                     {
                         DateTime date;
-                        var data = this.getDataRoomAndDateFromPoint(out date, point);
+                        var room = this.getDataRoomAndDateFromPoint(out date, point);
 
                         parent.SelectedReservation = new TimePeroid()
                         {
                             StartDate = date,
-                            Id = data.Key,
+                            Id = room.Key,
                             Days = 1,
-                            Name = data.Value,
-                            Capacity = data.Capacity
+                            Name = room.Value,
+                            Capacity = room.Capacity
                         };
 
                         actualPointsReservationCollection = new List<Point>();
@@ -610,18 +610,18 @@ namespace ZarzadzanieHotelem.Controls
 
                     var toRemove = new List<Point>();
 
-                    foreach (var point1 in actualPointsReservationCollection)
+                    foreach (var reservationPoint in actualPointsReservationCollection)
                     {
-                        if (point1 != startReservationPoint)
+                        if (reservationPoint != startReservationPoint)
                         {
-                            if (point1.X > roundPoint.X)
-                                toRemove.Add(point1);
+                            if (reservationPoint.X > roundPoint.X)
+                                toRemove.Add(reservationPoint);
                         }
                     }
 
-                    foreach (var point1 in toRemove)
+                    foreach (var reservationPoint in toRemove)
                     {
-                        actualPointsReservationCollection.Remove(point1);
+                        actualPointsReservationCollection.Remove(reservationPoint);
                     }
 
                     toRemove = null;
