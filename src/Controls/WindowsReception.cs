@@ -307,23 +307,23 @@ namespace ZarzadzanieHotelem.Controls
                 CultureInfo currentCulture = CultureInfo.CurrentCulture;
                 System.Globalization.Calendar calendar = currentCulture.Calendar;
 
-                double whInd = 0.0;
+                double left = 0.0;
                 int days = timePeroid.Days;
                 for (int i = days; i > 0; i--)
                 {
                     DateTime date = actualDate.AddDays(-i);
-                    AddVisual(ControlHelper.CreateDateTimeHeader(new Point(whInd, 0.0), date.ToShortDateString() + "\n" + ControlHelper.PolishDayOfWeek(calendar.GetDayOfWeek(date))));
-                    whInd += WindowsReception.ReservationTileWidth;
+                    AddVisual(ControlHelper.CreateDateTimeHeader(new Point(left, 0.0), date.ToShortDateString() + "\n" + ControlHelper.PolishDayOfWeek(calendar.GetDayOfWeek(date))));
+                    left += WindowsReception.ReservationTileWidth;
                 }
 
-                AddVisual(ControlHelper.CreateActualDateTimeHeader(new Point(whInd, 0.0), actualDate.ToShortDateString() + "\n" + ControlHelper.PolishDayOfWeek(calendar.GetDayOfWeek(actualDate))));
-                whInd += WindowsReception.ReservationTileWidth;
+                AddVisual(ControlHelper.CreateActualDateTimeHeader(new Point(left, 0.0), actualDate.ToShortDateString() + "\n" + ControlHelper.PolishDayOfWeek(calendar.GetDayOfWeek(actualDate))));
+                left += WindowsReception.ReservationTileWidth;
 
                 for (int i = 1; i <= days; i++)
                 {
                     DateTime date = actualDate.AddDays(i);
-                    AddVisual(ControlHelper.CreateDateTimeHeader(new Point(whInd, 0.0), date.ToShortDateString() + "\n" + ControlHelper.PolishDayOfWeek(calendar.GetDayOfWeek(date))));
-                    whInd += WindowsReception.ReservationTileWidth;
+                    AddVisual(ControlHelper.CreateDateTimeHeader(new Point(left, 0.0), date.ToShortDateString() + "\n" + ControlHelper.PolishDayOfWeek(calendar.GetDayOfWeek(date))));
+                    left += WindowsReception.ReservationTileWidth;
                 }
             }
         }
@@ -363,9 +363,9 @@ namespace ZarzadzanieHotelem.Controls
                 Height = rooms != null ? rooms.Count * WindowsReception.TileHeight + SystemParameters.HorizontalScrollBarHeight : 0;
                 this.rooms = rooms;
 
-                for (int i = rooms != null ? rooms.Count : 0, wh = 0; wh < i; wh++)
+                for (int roomCount = rooms != null ? rooms.Count : 0, i = 0; i < roomCount; i++)
                 {
-                    AddVisual(ControlHelper.CreateVisualRoom(new Point(0.0, wh * WindowsReception.TileHeight), rooms[wh].Value));
+                    AddVisual(ControlHelper.CreateVisualRoom(new Point(0.0, i * WindowsReception.TileHeight), rooms[i].Value));
                 }
             }
         }
