@@ -192,9 +192,9 @@ namespace ZarzadzanieHotelem.Controls
             scrollViewerRooms = new ScrollViewer();
             scrollViewerRooms.HorizontalScrollBarVisibility = ScrollBarVisibility.Disabled;
             scrollViewerRooms.VerticalScrollBarVisibility = ScrollBarVisibility.Hidden;
-            scrollViewerRooms.Width = RoomTileWidth + 0.0;
+            scrollViewerRooms.Width = RoomTileWidth;
             scrollViewerRooms.Height = ActualHeight - TileHeight;
-            SetTop(scrollViewerRooms, TileHeight + 0.0);
+            SetTop(scrollViewerRooms, TileHeight);
             SetLeft(scrollViewerRooms, 0.0);
 
             roomBarCanvas.RefreshLayout(Rooms);
@@ -208,10 +208,10 @@ namespace ZarzadzanieHotelem.Controls
             scrollViewerDateInfo.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
             scrollViewerDateInfo.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
 
-            scrollViewerDateInfo.Width = ActualWidth - RoomTileWidth + 0;
-            scrollViewerDateInfo.Height = TileHeight + 0.0;
+            scrollViewerDateInfo.Width = ActualWidth - RoomTileWidth;
+            scrollViewerDateInfo.Height = TileHeight;
             SetTop(scrollViewerDateInfo, .0);
-            SetLeft(scrollViewerDateInfo, RoomTileWidth + .0);
+            SetLeft(scrollViewerDateInfo, RoomTileWidth);
 
             calendarHeaderDateInfo.RefreshLayout(ActualDate, TimePeroid);
             if (calendarHeaderDateInfo.Parent != null)
@@ -252,10 +252,10 @@ namespace ZarzadzanieHotelem.Controls
 
             scrollViewerData.HorizontalScrollBarVisibility = ScrollBarVisibility.Auto;
             scrollViewerData.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
-            scrollViewerData.Width = ActualWidth - RoomTileWidth + 0;
-            scrollViewerData.Height = ActualHeight - TileHeight + 0.0;
-            SetTop(scrollViewerData, TileHeight + 0.0);
-            SetLeft(scrollViewerData, RoomTileWidth + .0);
+            scrollViewerData.Width = ActualWidth - RoomTileWidth;
+            scrollViewerData.Height = ActualHeight - TileHeight;
+            SetTop(scrollViewerData, TileHeight);
+            SetLeft(scrollViewerData, RoomTileWidth);
 
             calendarDataCanvas.RefreshLayout(ActualDate, TimePeroid, Rooms);
 
