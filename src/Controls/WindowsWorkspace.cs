@@ -83,14 +83,14 @@ namespace ZarzadzanieHotelem.Controls
             ApplicationSettings.WidthOfPassiveArea = PassiveAreaWidth;
 
             //Init varaibles
-            double F = ApplicationSettings.MaxCountOfActiveIOknoElements;
+            double maxActiveCount = ApplicationSettings.MaxCountOfActiveIOknoElements;
             double width = ActualWidth - PassiveAreaWidth;
             double height = ActualHeight - AlertAreaHeight;
             double offset = 120;
 
             //Initalice constans for horizontal offset
-            double valueOfWidth = (width + (F-1)*offset) / F;  
-            double valueOfHeight = (height + (F-1)*offset) / F;
+            double valueOfWidth = (width + (maxActiveCount-1)*offset) / maxActiveCount;  
+            double valueOfHeight = (height + (maxActiveCount-1)*offset) / maxActiveCount;
             ApplicationSettings.MinWidthIOknoElements = valueOfWidth;
             ApplicationSettings.MinHeightIOknoElements = valueOfHeight;
 
