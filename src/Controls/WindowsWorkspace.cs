@@ -436,25 +436,23 @@ namespace ZarzadzanieHotelem.Controls
             #region Maximalize window
             public void MaximalizeWindow(PassiveTile tile)
             {
-                PassiveTile actualTile = tile as PassiveTile;
-
                 //If the window is already shown, minimize this window
-                if (actualTile.State > 0)
+                if (tile.State > 0)
                 {
-                    parent.MinimalizeWindow(actualTile.ActiveElement.ActiveKey);
+                    parent.MinimalizeWindow(tile.ActiveElement.ActiveKey);
 
                 }
                 else
                 {
-                    actualTile.State = 1;
+                    tile.State = 1;
                     //Setup
                     double xWsp, yWsp, offset = 120;
                     //Add to store
                     int index = getIndexOfFirstFreeSlot();
-                    tabActiveWindow[index] = actualTile.ActiveElement;
+                    tabActiveWindow[index] = tile.ActiveElement;
 
                     //Add to workspace if needed
-                    UserControl window = actualTile.ActiveElement as UserControl;
+                    UserControl window = tile.ActiveElement as UserControl;
                     if (!parent.Children.Contains(window))
                         parent.Children.Add(window);
 
@@ -507,7 +505,7 @@ namespace ZarzadzanieHotelem.Controls
 
                     sb.Begin();
 
-                    SetActiveOnWorkspace(actualTile.ActiveElement.ActiveKey);
+                    SetActiveOnWorkspace(tile.ActiveElement.ActiveKey);
                 }
             }
             #endregion
