@@ -690,7 +690,7 @@ namespace ZarzadzanieHotelem.Controls
 
                     //Setup position
                     newPassivTile.Opacity = 0;
-                    Canvas.SetTop(newPassivTile, (double)(originalTopValue - ApplicationSettings.MinHeightOfPassivElement / 2));
+                    Canvas.SetTop(newPassivTile, originalTopValue - ApplicationSettings.MinHeightOfPassivElement / 2);
                     Canvas.SetLeft(newPassivTile, parent.ActualWidth - parent.PassiveAreaWidth);
                     parent.Children.Add(newPassivTile);
 
@@ -746,7 +746,7 @@ namespace ZarzadzanieHotelem.Controls
                 //Setup position
                 newPassivTile.Opacity = 0;
                 //Change to right postion
-                Canvas.SetTop(newPassivTile, (double)(originalTopValue - ApplicationSettings.MinHeightOfPassivElement / 2));
+                Canvas.SetTop(newPassivTile, originalTopValue - ApplicationSettings.MinHeightOfPassivElement / 2);
                 Canvas.SetLeft(newPassivTile, parent.ActualWidth - parent.PassiveAreaWidth);
                 parent.Children.Add(newPassivTile);
 
@@ -944,7 +944,7 @@ namespace ZarzadzanieHotelem.Controls
 
                 DoubleAnimation da3 = new DoubleAnimation();
                 da3.From = 1;
-                da3.To = (double)ApplicationSettings.MinHeightOfPassivElement / window.ActualHeight;
+                da3.To = ApplicationSettings.MinHeightOfPassivElement / window.ActualHeight;
                 da3.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
                 da3.EasingFunction = new CircleEase();
                 Storyboard.SetTargetName(da3, scaleName);
@@ -952,7 +952,7 @@ namespace ZarzadzanieHotelem.Controls
 
                 DoubleAnimation da4 = new DoubleAnimation();
                 da4.From = 1;
-                da4.To = (double)parent.PassiveAreaWidth / window.ActualWidth;
+                da4.To = parent.PassiveAreaWidth / window.ActualWidth;
                 da4.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
                 da4.EasingFunction = new CircleEase();
                 Storyboard.SetTargetName(da4, scaleName);
