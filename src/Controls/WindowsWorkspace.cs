@@ -315,11 +315,11 @@ namespace ZarzadzanieHotelem.Controls
                 da.EasingFunction = new CircleEase();
 
                 //Animation - target position
-                DoubleAnimation daa = new DoubleAnimation();
-                daa.From = Canvas.GetLeft(deletedWindow);
-                daa.To = Canvas.GetLeft(deletedWindow) + 20;
-                daa.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                daa.EasingFunction = new CircleEase();
+                DoubleAnimation daLeft = new DoubleAnimation();
+                daLeft.From = Canvas.GetLeft(deletedWindow);
+                daLeft.To = Canvas.GetLeft(deletedWindow) + 20;
+                daLeft.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                daLeft.EasingFunction = new CircleEase();
 
                 Storyboard sb = new Storyboard();
                 sb.Completed += (o, e) =>
@@ -328,14 +328,14 @@ namespace ZarzadzanieHotelem.Controls
                     if (parent.passivePartOfWorkspace.ContainsWindowKey(keyOfWindow))
                         parent.passivePartOfWorkspace.RemoveFromPassivPanel(keyOfWindow);
                   };
-                sb.Children.Add(daa);
+                sb.Children.Add(daLeft);
                 sb.Children.Add(da);
 
                 Storyboard.SetTarget(da, deletedWindow);
                 Storyboard.SetTargetProperty(da, new PropertyPath(Canvas.OpacityProperty));
 
-                Storyboard.SetTarget(daa, deletedWindow);
-                Storyboard.SetTargetProperty(daa, new PropertyPath(Canvas.LeftProperty));
+                Storyboard.SetTarget(daLeft, deletedWindow);
+                Storyboard.SetTargetProperty(daLeft, new PropertyPath(Canvas.LeftProperty));
 
                 sb.Begin();
                 return true;
@@ -383,11 +383,11 @@ namespace ZarzadzanieHotelem.Controls
                     da.EasingFunction = new CircleEase();
 
                     //Animation - target position
-                    DoubleAnimation daa = new DoubleAnimation();
-                    daa.From = Canvas.GetLeft(activeWindow);
-                    daa.To = Canvas.GetLeft(activeWindow) - 20;
-                    daa.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                    daa.EasingFunction = new CircleEase();
+                    DoubleAnimation daLeft = new DoubleAnimation();
+                    daLeft.From = Canvas.GetLeft(activeWindow);
+                    daLeft.To = Canvas.GetLeft(activeWindow) - 20;
+                    daLeft.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                    daLeft.EasingFunction = new CircleEase();
 
                     Storyboard sb = new Storyboard();
                     sb.Completed += (o, e) =>
@@ -397,14 +397,14 @@ namespace ZarzadzanieHotelem.Controls
                             activeWindow.BeginAnimation(Canvas.OpacityProperty, null);
                             activeWindow.Opacity = 1;
                         };
-                    sb.Children.Add(daa);
+                    sb.Children.Add(daLeft);
                     sb.Children.Add(da);
                     
                     Storyboard.SetTarget(da, activeWindow);
                     Storyboard.SetTargetProperty(da, new PropertyPath(Canvas.OpacityProperty));
                    
-                    Storyboard.SetTarget(daa, activeWindow);
-                    Storyboard.SetTargetProperty(daa, new PropertyPath(Canvas.LeftProperty));
+                    Storyboard.SetTarget(daLeft, activeWindow);
+                    Storyboard.SetTargetProperty(daLeft, new PropertyPath(Canvas.LeftProperty));
 
                     sb.Begin();
                
@@ -479,11 +479,11 @@ namespace ZarzadzanieHotelem.Controls
                     da.EasingFunction = new CircleEase();
 
                     //Animation - target position
-                    DoubleAnimation daa = new DoubleAnimation();
-                    daa.From = Canvas.GetLeft(window);
-                    daa.To = Canvas.GetLeft(window) - 20;
-                    daa.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                    daa.EasingFunction = new CircleEase();
+                    DoubleAnimation daLeft = new DoubleAnimation();
+                    daLeft.From = Canvas.GetLeft(window);
+                    daLeft.To = Canvas.GetLeft(window) - 20;
+                    daLeft.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                    daLeft.EasingFunction = new CircleEase();
 
                     Storyboard sb = new Storyboard();
                     sb.Completed += (sndr, evtArgs) =>
@@ -494,14 +494,14 @@ namespace ZarzadzanieHotelem.Controls
                         window.Opacity = 1;
 
                     };
-                    sb.Children.Add(daa);
+                    sb.Children.Add(daLeft);
                     sb.Children.Add(da);
                     
                     Storyboard.SetTarget(da, window);
                     Storyboard.SetTargetProperty(da, new PropertyPath(Canvas.OpacityProperty));
 
-                    Storyboard.SetTarget(daa, window);
-                    Storyboard.SetTargetProperty(daa, new PropertyPath(Canvas.LeftProperty));
+                    Storyboard.SetTarget(daLeft, window);
+                    Storyboard.SetTargetProperty(daLeft, new PropertyPath(Canvas.LeftProperty));
 
                     sb.Begin();
 
@@ -701,11 +701,11 @@ namespace ZarzadzanieHotelem.Controls
                     da.Duration = new Duration(TimeSpan.FromSeconds(900.0 / 1000.0));
                     da.EasingFunction = new CircleEase();
 
-                    DoubleAnimation daa = new DoubleAnimation();
-                    daa.From = Canvas.GetTop(newPassivTile);
-                    daa.To = originalTopValue;
-                    daa.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                    daa.EasingFunction = new CircleEase();
+                    DoubleAnimation daTop = new DoubleAnimation();
+                    daTop.From = Canvas.GetTop(newPassivTile);
+                    daTop.To = originalTopValue;
+                    daTop.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                    daTop.EasingFunction = new CircleEase();
 
                     Storyboard sb = new Storyboard();
                     sb.Completed += (o, x) =>
@@ -715,14 +715,14 @@ namespace ZarzadzanieHotelem.Controls
                             newPassivTile.BeginAnimation(Canvas.OpacityProperty, null);
                             newPassivTile.Opacity = 1;
                         };
-                    sb.Children.Add(daa);
+                    sb.Children.Add(daTop);
                     sb.Children.Add(da);
 
                     Storyboard.SetTarget(da, newPassivTile);
                     Storyboard.SetTargetProperty(da, new PropertyPath(Canvas.OpacityProperty));
 
-                    Storyboard.SetTarget(daa, newPassivTile);
-                    Storyboard.SetTargetProperty(daa, new PropertyPath(Canvas.TopProperty));
+                    Storyboard.SetTarget(daTop, newPassivTile);
+                    Storyboard.SetTargetProperty(daTop, new PropertyPath(Canvas.TopProperty));
 
                     sb.Begin();
                 }
@@ -757,11 +757,11 @@ namespace ZarzadzanieHotelem.Controls
                 da.Duration = new Duration(TimeSpan.FromSeconds(900.0 / 1000.0));
                 da.EasingFunction = new CircleEase();
 
-                DoubleAnimation daa = new DoubleAnimation();
-                daa.From = Canvas.GetTop(newPassivTile);
-                daa.To = originalTopValue;
-                daa.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                daa.EasingFunction = new CircleEase();
+                DoubleAnimation daTop = new DoubleAnimation();
+                daTop.From = Canvas.GetTop(newPassivTile);
+                daTop.To = originalTopValue;
+                daTop.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                daTop.EasingFunction = new CircleEase();
 
                 Storyboard sb = new Storyboard();
                 sb.Completed += (o, e) =>
@@ -771,14 +771,14 @@ namespace ZarzadzanieHotelem.Controls
                     newPassivTile.BeginAnimation(Canvas.OpacityProperty, null);
                     newPassivTile.Opacity = 1;
                 };
-                sb.Children.Add(daa);
+                sb.Children.Add(daTop);
                 sb.Children.Add(da);
 
                 Storyboard.SetTarget(da, newPassivTile);
                 Storyboard.SetTargetProperty(da, new PropertyPath(Canvas.OpacityProperty));
 
-                Storyboard.SetTarget(daa, newPassivTile);
-                Storyboard.SetTargetProperty(daa, new PropertyPath(Canvas.TopProperty));
+                Storyboard.SetTarget(daTop, newPassivTile);
+                Storyboard.SetTargetProperty(daTop, new PropertyPath(Canvas.TopProperty));
 
                 sb.Begin();
             }
@@ -795,11 +795,11 @@ namespace ZarzadzanieHotelem.Controls
                 da.Duration = new Duration(TimeSpan.FromSeconds(300.0 / 1000.0));
                 da.EasingFunction = new CircleEase();
 
-                DoubleAnimation daa = new DoubleAnimation();
-                daa.From = Canvas.GetTop(deletedTile);
-                daa.To = Canvas.GetTop(deletedTile) - ApplicationSettings.MinHeightOfPassivElement;
-                daa.Duration = new Duration(TimeSpan.FromSeconds(300.0 / 1000.0));
-                daa.EasingFunction = new CircleEase();
+                DoubleAnimation daTop = new DoubleAnimation();
+                daTop.From = Canvas.GetTop(deletedTile);
+                daTop.To = Canvas.GetTop(deletedTile) - ApplicationSettings.MinHeightOfPassivElement;
+                daTop.Duration = new Duration(TimeSpan.FromSeconds(300.0 / 1000.0));
+                daTop.EasingFunction = new CircleEase();
 
                 
                 Storyboard sb = new Storyboard();
@@ -821,25 +821,25 @@ namespace ZarzadzanieHotelem.Controls
                         
                 };
                 sb.Children.Add(da);
-                sb.Children.Add(daa);
+                sb.Children.Add(daTop);
 
                 
                 Storyboard.SetTarget(da, deletedTile);
                 Storyboard.SetTargetProperty(da, new PropertyPath(Canvas.OpacityProperty));
 
-                Storyboard.SetTarget(daa, deletedTile);
-                Storyboard.SetTargetProperty(daa, new PropertyPath(Canvas.TopProperty));
+                Storyboard.SetTarget(daTop, deletedTile);
+                Storyboard.SetTargetProperty(daTop, new PropertyPath(Canvas.TopProperty));
                 for (int i = index + 1; i < count; i++)//acctualization positon
                 {
                     PassiveTile t = tabPssiveTile[i];
-                    DoubleAnimation daaa = new DoubleAnimation();
-                    daaa.From = Canvas.GetTop(t);
-                    daaa.To = Canvas.GetTop(t) - ApplicationSettings.MinHeightOfPassivElement;
-                    daaa.Duration = new Duration(TimeSpan.FromSeconds(300.0 / 1000.0));
-                    daaa.EasingFunction = new CircleEase();
-                    sb.Children.Add(daaa);
-                    Storyboard.SetTarget(daaa, t);
-                    Storyboard.SetTargetProperty(daaa, new PropertyPath(Canvas.TopProperty));
+                    DoubleAnimation daNextTileTop = new DoubleAnimation();
+                    daNextTileTop.From = Canvas.GetTop(t);
+                    daNextTileTop.To = Canvas.GetTop(t) - ApplicationSettings.MinHeightOfPassivElement;
+                    daNextTileTop.Duration = new Duration(TimeSpan.FromSeconds(300.0 / 1000.0));
+                    daNextTileTop.EasingFunction = new CircleEase();
+                    sb.Children.Add(daNextTileTop);
+                    Storyboard.SetTarget(daNextTileTop, t);
+                    Storyboard.SetTargetProperty(daNextTileTop, new PropertyPath(Canvas.TopProperty));
 
                 }
                 sb.Begin();
@@ -925,38 +925,38 @@ namespace ZarzadzanieHotelem.Controls
                 Storyboard.SetTargetProperty(da, new PropertyPath(Canvas.OpacityProperty));
 
 
-                DoubleAnimation da1 = new DoubleAnimation();
-                da1.From = 0;
+                DoubleAnimation daTranslateY = new DoubleAnimation();
+                daTranslateY.From = 0;
 
-                da1.To = (index * ApplicationSettings.MinHeightOfPassivElement - activeY);
-                da1.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                da1.EasingFunction = new CircleEase();
-                Storyboard.SetTargetName(da1, translationName);
-                Storyboard.SetTargetProperty(da1, new PropertyPath(TranslateTransform.YProperty));
+                daTranslateY.To = (index * ApplicationSettings.MinHeightOfPassivElement - activeY);
+                daTranslateY.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                daTranslateY.EasingFunction = new CircleEase();
+                Storyboard.SetTargetName(daTranslateY, translationName);
+                Storyboard.SetTargetProperty(daTranslateY, new PropertyPath(TranslateTransform.YProperty));
 
-                DoubleAnimation da2 = new DoubleAnimation();
-                da2.From = 0;
-                da2.To = parent.ActualWidth - parent.PassiveAreaWidth - activeX;
-                da2.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                da2.EasingFunction = new CircleEase();
-                Storyboard.SetTargetName(da2, translationName);
-                Storyboard.SetTargetProperty(da2, new PropertyPath(TranslateTransform.XProperty));
+                DoubleAnimation daTranslateX = new DoubleAnimation();
+                daTranslateX.From = 0;
+                daTranslateX.To = parent.ActualWidth - parent.PassiveAreaWidth - activeX;
+                daTranslateX.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                daTranslateX.EasingFunction = new CircleEase();
+                Storyboard.SetTargetName(daTranslateX, translationName);
+                Storyboard.SetTargetProperty(daTranslateX, new PropertyPath(TranslateTransform.XProperty));
 
-                DoubleAnimation da3 = new DoubleAnimation();
-                da3.From = 1;
-                da3.To = ApplicationSettings.MinHeightOfPassivElement / window.ActualHeight;
-                da3.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                da3.EasingFunction = new CircleEase();
-                Storyboard.SetTargetName(da3, scaleName);
-                Storyboard.SetTargetProperty(da3, new PropertyPath(ScaleTransform.ScaleYProperty));
+                DoubleAnimation daScaleY = new DoubleAnimation();
+                daScaleY.From = 1;
+                daScaleY.To = ApplicationSettings.MinHeightOfPassivElement / window.ActualHeight;
+                daScaleY.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                daScaleY.EasingFunction = new CircleEase();
+                Storyboard.SetTargetName(daScaleY, scaleName);
+                Storyboard.SetTargetProperty(daScaleY, new PropertyPath(ScaleTransform.ScaleYProperty));
 
-                DoubleAnimation da4 = new DoubleAnimation();
-                da4.From = 1;
-                da4.To = parent.PassiveAreaWidth / window.ActualWidth;
-                da4.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
-                da4.EasingFunction = new CircleEase();
-                Storyboard.SetTargetName(da4, scaleName);
-                Storyboard.SetTargetProperty(da4, new PropertyPath(ScaleTransform.ScaleXProperty));
+                DoubleAnimation daScaleX = new DoubleAnimation();
+                daScaleX.From = 1;
+                daScaleX.To = parent.PassiveAreaWidth / window.ActualWidth;
+                daScaleX.Duration = new Duration(TimeSpan.FromSeconds(800.0 / 1000.0));
+                daScaleX.EasingFunction = new CircleEase();
+                Storyboard.SetTargetName(daScaleX, scaleName);
+                Storyboard.SetTargetProperty(daScaleX, new PropertyPath(ScaleTransform.ScaleXProperty));
 
                 var storyboardName = "s" + sb.GetHashCode();
                 window.Resources.Add(storyboardName, sb);
@@ -978,10 +978,10 @@ namespace ZarzadzanieHotelem.Controls
 
                 };
                 sb.Children.Add(da);
-                sb.Children.Add(da1);
-                sb.Children.Add(da2);
-                sb.Children.Add(da3);
-                sb.Children.Add(da4);
+                sb.Children.Add(daTranslateY);
+                sb.Children.Add(daTranslateX);
+                sb.Children.Add(daScaleY);
+                sb.Children.Add(daScaleX);
 
                 
                 sb.Begin();
