@@ -708,7 +708,7 @@ namespace ZarzadzanieHotelem.Controls
                     daTop.EasingFunction = new CircleEase();
 
                     Storyboard sb = new Storyboard();
-                    sb.Completed += (o, x) =>
+                    sb.Completed += (o, e) =>
                         {
                             newPassivTile.BeginAnimation(Canvas.TopProperty, null);
                             Canvas.SetTop(newPassivTile, originalTopValue);
