@@ -95,7 +95,7 @@ namespace ZarzadzanieHotelem.Controls
             isHiding = true;
 
             //ustawienie animacji opacity tła i boksu risowanego messege-a
-            var borderMessageAnimation = new DoubleAnimation()
+            var backgroundMessageAnimation = new DoubleAnimation()
             {
                 From = 1d,
                 To = 0d,
@@ -103,7 +103,7 @@ namespace ZarzadzanieHotelem.Controls
                 BeginTime = TimeSpan.FromSeconds(0.6),
                 EasingFunction = new CircleEase()
             };
-            var backgroundMessageAnimation = new DoubleAnimation()
+            var borderMessageAnimation = new DoubleAnimation()
             {
                 From = 1d,
                 To = 0d,
@@ -112,10 +112,10 @@ namespace ZarzadzanieHotelem.Controls
             };
 
             //przypisanie animacji do elementów z xaml i określenie, które widłości będą animowane
-            Storyboard.SetTarget(borderMessageAnimation, BackgroundMessage);
-            Storyboard.SetTargetProperty(borderMessageAnimation, new PropertyPath(OpacityProperty));
-            Storyboard.SetTarget(backgroundMessageAnimation, BorderMessage);
+            Storyboard.SetTarget(backgroundMessageAnimation, BackgroundMessage);
             Storyboard.SetTargetProperty(backgroundMessageAnimation, new PropertyPath(OpacityProperty));
+            Storyboard.SetTarget(borderMessageAnimation, BorderMessage);
+            Storyboard.SetTargetProperty(borderMessageAnimation, new PropertyPath(OpacityProperty));
 
             //tworzenie story board
             var storyboardHide = new Storyboard();
@@ -131,8 +131,8 @@ namespace ZarzadzanieHotelem.Controls
             };
 
             //przekazuje animacje do story
-            storyboardHide.Children.Add(borderMessageAnimation);
             storyboardHide.Children.Add(backgroundMessageAnimation);
+            storyboardHide.Children.Add(borderMessageAnimation);
 
             //wyłącza powiadomienie i uruhamia story board
             MessageBoxCollapsed = false;
