@@ -22,7 +22,7 @@ namespace ZarzadzanieHotelem.Controls
         /// one room column spans one and a half date columns.
         /// </summary>
         static Size cellSize = new Size(100.0, 30.0);
-        static Size size = new Size(150.0, 30.0);
+        static Size roomCellSize = new Size(150.0, 30.0);
         /// <summary>
         /// These pens and brushes are shared by every visual this class draws, so a change to one
         /// of them affects all drawings that use it.
@@ -56,7 +56,7 @@ namespace ZarzadzanieHotelem.Controls
             // drawing into the visual; commands issued after that would not appear.
             using (DrawingContext context = drawingVisual.RenderOpen())
             {
-                context.DrawRectangle(brush, darkPen, new Rect(pt, size));
+                context.DrawRectangle(brush, darkPen, new Rect(pt, roomCellSize));
                 // Text sits 20 right and 5 down inside the cell: with pt at (0, 30) the rectangle
                 // spans x 0 to 150 and y 30 to 60, and the number is drawn at (20, 35).
                 context.DrawText(new FormattedText(number, System.Globalization.CultureInfo.CurrentCulture, FlowDirection.LeftToRight, new Typeface("Verdana"), 16, Brushes.Black), new Point(pt.X + 20, pt.Y + 5));
