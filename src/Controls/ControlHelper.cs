@@ -21,8 +21,8 @@ namespace ZarzadzanieHotelem.Controls
         /// Date headers and test rectangles use cellSize; room labels use the wider size below, so
         /// one room column spans one and a half date columns.
         /// </summary>
-        static Size cellSize = new Size(100.0, 30.0);
-        static Size roomCellSize = new Size(150.0, 30.0);
+        static Size cellSize = new Size(WindowsReception.ReservationTileWidth, WindowsReception.TileHeight);
+        static Size roomCellSize = new Size(WindowsReception.RoomTileWidth, WindowsReception.TileHeight);
         /// <summary>
         /// These pens and brushes are shared by every visual this class draws, so a change to one
         /// of them affects all drawings that use it.
