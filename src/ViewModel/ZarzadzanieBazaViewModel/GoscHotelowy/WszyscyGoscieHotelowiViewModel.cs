@@ -32,12 +32,12 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.GoscHotelowy
             {
                 try
                 {
-                    Model.Entities.GoscHotelowy tmpGosc;
+                    Model.Entities.GoscHotelowy goscHotelowy;
                     foreach (GoscHotelowyForView gosc in SelectedCollection)
                     {
-                        tmpGosc = db.GoscieHotelowi.Find(gosc.Id);
-                        tmpGosc.Dostepnosc = false;
-                        db.Entry(tmpGosc).State = System.Data.Entity.EntityState.Modified;
+                        goscHotelowy = db.GoscieHotelowi.Find(gosc.Id);
+                        goscHotelowy.Dostepnosc = false;
+                        db.Entry(goscHotelowy).State = System.Data.Entity.EntityState.Modified;
                     }
                     db.SaveChanges();
                     Messenger.Default.Send<object>(null, typeof(WszyscyGoscieHotelowiViewModel).Name);

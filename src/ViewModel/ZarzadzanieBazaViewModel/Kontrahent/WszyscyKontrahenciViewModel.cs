@@ -28,9 +28,9 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
                 {
                     foreach (var element in SelectedCollection)
                     {
-                        var x = db.Kontrahenci.Find(element.Id);
-                        x.Dostepnosc = false;
-                        db.Entry(x).State = EntityState.Modified;
+                        var kontrahent = db.Kontrahenci.Find(element.Id);
+                        kontrahent.Dostepnosc = false;
+                        db.Entry(kontrahent).State = EntityState.Modified;
                     }
                     db.SaveChanges();
 
