@@ -81,7 +81,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.GoscHotelowy
                 }
                 else 
                 {
-                    var x = db.GoscieHotelowi.Where(gosc => gosc.Dostepnosc && (gosc.Imie.ToUpper().Contains(SearchText)
+                    MainList = db.GoscieHotelowi.Where(gosc => gosc.Dostepnosc && (gosc.Imie.ToUpper().Contains(SearchText)
                                                                              || gosc.Nazwisko.ToUpper().Contains(SearchText)
                                                                              || gosc.NumerDokumentu.ToUpper().Contains(SearchText)))
                                              .Select(gosc => new GoscHotelowyForView()
@@ -94,7 +94,6 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.GoscHotelowy
                                                  NumerDokumentu = gosc.NumerDokumentu,
                                                  Telefon = gosc.Telefon
                                              }).ToList();
-                    MainList = x;
                 }
             }
             else

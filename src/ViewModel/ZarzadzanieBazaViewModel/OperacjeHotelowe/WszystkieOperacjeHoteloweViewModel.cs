@@ -69,7 +69,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.OperacjeHotelowe
             }
             else
             {
-                var dupa = db.OperacjeHotelowe.Where(operacje => operacje.Dostepnosc && (operacje.StatusOperacjiHotelowej.Nazwa.ToUpper().Contains(SearchText.ToUpper()) || operacje.Pracownik.Imie.ToUpper().Contains(SearchText.ToUpper()) ||
+                MainList = db.OperacjeHotelowe.Where(operacje => operacje.Dostepnosc && (operacje.StatusOperacjiHotelowej.Nazwa.ToUpper().Contains(SearchText.ToUpper()) || operacje.Pracownik.Imie.ToUpper().Contains(SearchText.ToUpper()) ||
                 operacje.Pracownik.Nazwisko.ToUpper().Contains(SearchText.ToUpper()))).Select
                         (operacje => new OperacjaHotelowaForView
                         {
@@ -85,7 +85,6 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.OperacjeHotelowe
                             IloscDni = operacje.IloscDni,
                             Status = operacje.StatusOperacjiHotelowej.Nazwa
                         }).ToList();
-                MainList = dupa;
             }
         }
         protected override void removeElements()

@@ -193,8 +193,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.PozycjaFaktury
             try
             {
                 item.Dostepnosc = true;
-                var returnObject = item;
-                ChoiceStorage.ObjectFromChoice = returnObject;
+                ChoiceStorage.ObjectFromChoice = item;
                 GalaSoft.MvvmLight.Messaging.Messenger.Default.Send<int>(1, "ChoiceLayerMSGClose");
             }
             catch (Exception)
