@@ -251,7 +251,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
             {
                 return db.DokumentyTozsamosci.AsNoTracking().Where(dokTozsamosci => dokTozsamosci.Dostepnosc == true).Select(dokTozsamosci => new KeyAndValue
                 {
-                    Key = (int)dokTozsamosci.IdDokumentTozsamosci,
+                    Key = dokTozsamosci.IdDokumentTozsamosci,
                     Value = dokTozsamosci.Nazwa
                 }).ToList();
             }
@@ -389,7 +389,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
             {
                 return db.Wojewodztwa.AsNoTracking().Where(wojewodztwo => wojewodztwo.Dostepnosc == true).Select(wojewodztwo => new KeyAndValue
                 {
-                    Key = (int)wojewodztwo.IdWojewodztwo,
+                    Key = wojewodztwo.IdWojewodztwo,
                     Value = wojewodztwo.Nazwa
                 }).ToList();
             }

@@ -407,7 +407,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Pracownik
 
             if (isModifityVersion)
             {
-                item = (Model.Entities.Pracownik)db.Pracownicy.Find(idMofyditiedObject);
+                item = db.Pracownicy.Find(idMofyditiedObject);
                 adres = item.Adres;
             }
             else
