@@ -9,7 +9,6 @@ using ZarzadzanieHotelem.ViewModel.Locators;
 
 namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.JednostkaMiary
 {
-    //KLASA #5
     ///<summary>
     /// Klasa sluzaca do wyswietlania wszystkich dostepnych jednostek miary. Posiada wbudowana logike
     /// realizujaca zaznaczanie elementow, ich usuwanie i modyfikacje. Dodatkowo posiada funckjonalnosc pozwalajaca

@@ -6,7 +6,6 @@ using ZarzadzanieHotelem.Model.Entities;
 
 namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.KategoriaTowarUsluga
 {
-    //KLASA #7
     ///<summary>
     /// Klasa sluzaca do tworzenia nowej lub modyfikacji/edytowania istniejacej kategorii. Posiada wbudowana
     /// logike walidacyjna odmawiajaca dodania lub modyfikacji kategorii.

@@ -9,7 +9,6 @@ using ZarzadzanieHotelem.ViewModel.Locators;
 
 namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.KategoriaTowarUsluga
 {
-    //KLASA #9
     ///<summary>
     /// Klasa sluzaca do wyswietlania wszystkich dostepnych kategorii towaru usługi.
     ///Posiada wbudowana logike realizujaca zaznaczanie elementow, ich usuwanie i modyfikacje.
