@@ -107,7 +107,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                                                                 JednostkaMiary = "sztuka",
                                                                                                 Ilosc = 1,
                                                                                                 Brutto = operacja.Wycena,
-                                                                                                Netto = operacja.Wycena / (decimal)1.23});
+                                                                                                Netto = operacja.Wycena / 1.23m});
             // With quantity 1, the starting total equals the stay's gross price.
             WyliczAktualnaCeneCalkowita();
 
@@ -405,7 +405,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         /// </summary>
         public void WyliczAktualnaCeneCalkowita()
         {
-            this.CenaCalkowita = (decimal)0;
+            this.CenaCalkowita = 0m;
             foreach (PozycjaFakturyForRozliczenieViewModel item in this.ListaPozycjiFaktury)
             {
                 this.CenaCalkowita+= item.Brutto * item.Ilosc;
