@@ -136,15 +136,15 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                }
                                                else
                                                {
-                                                   var Message = p as PozycjaFaktury;
-                                                   if (Message != null)
+                                                   var pozycjaFaktury = p as PozycjaFaktury;
+                                                   if (pozycjaFaktury != null)
                                                    {
                                                        
                                                            // Looks up the rate's percent value by id. If the id
                                                            // is missing, Find returns null and reading Wartosc
                                                            // throws.
                                                            var stawkaVats =db.StawkiVat;
-                                                           Decimal stawkaVat = stawkaVats.Find( Message.IdStawkaVat).Wartosc;
+                                                           Decimal stawkaVat = stawkaVats.Find( pozycjaFaktury.IdStawkaVat).Wartosc;
                                                        // Gross is derived from the incoming net price and
                                                        // the looked-up percent: a net price of 100 at rate
                                                        // 8 gives 100 + 100 * 8 / 100 = 108. The unit name
@@ -152,15 +152,15 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                        // the unit's id.
                                                        ListaPozycjiFaktury.Add(new PozycjaFakturyForRozliczenieViewModel(true, this)
                                                        {
-                                                           IdStawkaVat = Message.IdStawkaVat,
+                                                           IdStawkaVat = pozycjaFaktury.IdStawkaVat,
                                                            Vat = stawkaVat,
-                                                           PKWIU = Message.PKWIU,
-                                                           Nazwa = Message.Nazwa,
-                                                           IdJednostkaMiary = Message.IdJednostkaMiary,
-                                                           JednostkaMiary = db.JednostkiMiary.Find(Message.IdJednostkaMiary).Nazwa,
-                                                           Ilosc = Message.Ilosc,
-                                                           Brutto = Message.CenaNetto + (Message.CenaNetto * stawkaVat / 100),
-                                                           Netto = Message.CenaNetto
+                                                           PKWIU = pozycjaFaktury.PKWIU,
+                                                           Nazwa = pozycjaFaktury.Nazwa,
+                                                           IdJednostkaMiary = pozycjaFaktury.IdJednostkaMiary,
+                                                           JednostkaMiary = db.JednostkiMiary.Find(pozycjaFaktury.IdJednostkaMiary).Nazwa,
+                                                           Ilosc = pozycjaFaktury.Ilosc,
+                                                           Brutto = pozycjaFaktury.CenaNetto + (pozycjaFaktury.CenaNetto * stawkaVat / 100),
+                                                           Netto = pozycjaFaktury.CenaNetto
                                                        });
                                                        // Recomputed after each added line so that
                                                        // CenaCalkowita matches the list.
