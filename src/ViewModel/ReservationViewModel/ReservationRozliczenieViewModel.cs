@@ -143,8 +143,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                            // Looks up the rate's percent value by id. If the id
                                                            // is missing, Find returns null and reading Wartosc
                                                            // throws.
-                                                           var stawkaVats =db.StawkiVat;
-                                                           Decimal stawkaVat = stawkaVats.Find( pozycjaFaktury.IdStawkaVat).Wartosc;
+                                                           Decimal stawkaVat = db.StawkiVat.Find( pozycjaFaktury.IdStawkaVat).Wartosc;
                                                        // Gross is derived from the incoming net price and
                                                        // the looked-up percent: a net price of 100 at rate
                                                        // 8 gives 100 + 100 * 8 / 100 = 108. The unit name
