@@ -84,12 +84,12 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                     ?? (setRoomsCommand = new RelayCommand(
                     () =>
                     {
-                        List<RoomToReservationCalendar> temp = new List<RoomToReservationCalendar>();
+                        List<RoomToReservationCalendar> chosenRooms = new List<RoomToReservationCalendar>();
                         foreach (KeyValueSelectedViewModel<int, string, int, int> room in SelectedRooms)
                         {
                             if (room.IsSelected)
                             {
-                                temp.Add(new RoomToReservationCalendar()
+                                chosenRooms.Add(new RoomToReservationCalendar()
                                 {
                                     Key = room.Key,
                                     Value = room.Value,
@@ -97,7 +97,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                 });
                             }
                         }
-                        ReservationLocator.GetActualReservationViewModel().SelectedRooms = temp;
+                        ReservationLocator.GetActualReservationViewModel().SelectedRooms = chosenRooms;
                     }));
             }
         }
@@ -318,10 +318,10 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                             //jeœli tak to zaznaczanie
                             foreach (string roomNumber in roomNumbers)
                             {
-                                KeyValueSelectedViewModel<int, string, int, int> temp = SelectedRooms.FirstOrDefault(r => r.Value == roomNumber);
-                                if (temp != null)
+                                KeyValueSelectedViewModel<int, string, int, int> room = SelectedRooms.FirstOrDefault(r => r.Value == roomNumber);
+                                if (room != null)
                                 {
-                                    temp.IsSelected = true;
+                                    room.IsSelected = true;
                                 }
                             }
                         }
@@ -343,7 +343,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
             //treæ ma na celu zassaæ wszystkie pokoje tworz¹c kolekcjê widoków tych pokoi przez które mo¿na wybieraæ lub odznaczaæ poszczególne pokoje
             //Jednoczsenie ma na celu by w przypaku panelu rezerwcji gdzie przekazywana jest istniej¹ca ju¿ lista pokoji uprzednio wybranych
             //pokazane te o ile znajduj¹ siê problemie(zaznaczone)
-            IEnumerable<int> temp = roomsFromResViewModel.Select(room => room.Key);
+            IEnumerable<int> selectedRoomIds = roomsFromResViewModel.Select(room => room.Key);
             SelectedRooms = new ObservableCollection<KeyValueSelectedViewModel<int, string, int, int>>();
             foreach (Pokoj room in rooms)
             {
@@ -352,7 +352,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                     {
                         Key = room.IdPokoj,
                         Value = room.NumerPokoju,
-                        IsSelected = temp.Contains(room.IdPokoj),
+                        IsSelected = selectedRoomIds.Contains(room.IdPokoj),
                         AdditionalData = room.IdStandardPokoju,
                         AdditionalData2 = room.StandardPokoju.IloscLuzek1 + (room.StandardPokoju.IloscLuzek2 * 2)
                     });
