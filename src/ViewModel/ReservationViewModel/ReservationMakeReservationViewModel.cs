@@ -194,8 +194,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                         //bêdzie inne (zmiana DataContext dla tej samej instancji klasy PokojeToChoiceView)
                         ZarzadzanieHotelemLocator.isRoomsChoiceVersion = true;
                         //bêdzie potrzebna lista wczesniej wybranych pokoi by wiedzieæ jakie pokoje domyœlnie wybrac(powiadomienie)
-                        List<int> temp = ReserveRoomsCollections.Select(room => room.IdRoom).ToList();
-                        RoomLogic.ListaIdPokojowJuzZaznaczonych = temp;
+                        RoomLogic.ListaIdPokojowJuzZaznaczonych = ReserveRoomsCollections.Select(room => room.IdRoom).ToList();
                         //token jest przekazany po to by po powodotwanym zwróceniu obiektu by wiadomoœc trafi³a do tej instancji VM
                         Messenger.Default.Send<TokenTypeMessage>(new TokenTypeMessage()
                         {
