@@ -283,7 +283,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                             //Za³¹czenie wszystkiej kolejki tworzeñ operacji do kontekstu
                             db.SaveChanges();
 
-                            ReservationToDrawInCalendar resITDRaw = new ReservationToDrawInCalendar()
+                            ReservationToDrawInCalendar reservationToDraw = new ReservationToDrawInCalendar()
                             {
                                 GuestData = db.GoscieHotelowi.Find(reservation.IdGoscHotelowy).Imie + " " + db.GoscieHotelowi.Find(reservation.IdGoscHotelowy).Nazwisko,
                                 Days = reservation.IloscDni,
@@ -292,7 +292,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                 StartTime = reservation.DataRozpoczeciaPobytu.Value,
                                 Status = 1
                             };
-                            Messenger.Default.Send<ReservationToDrawInCalendar>(resITDRaw, "RRR");
+                            Messenger.Default.Send<ReservationToDrawInCalendar>(reservationToDraw, "RRR");
                         }
                     }));
             }
