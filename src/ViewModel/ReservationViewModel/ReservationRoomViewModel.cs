@@ -116,9 +116,9 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                         List<int> listaIdGoscii = new List<int>();
                         foreach (ReservationRoomViewModel item in parent)
                         {
-                            foreach (GuestToRoomViewModel i in item.HotelGuestCollection)
+                            foreach (GuestToRoomViewModel guest in item.HotelGuestCollection)
                             {
-                                listaIdGoscii.Add(i.IdGuest);
+                                listaIdGoscii.Add(guest.IdGuest);
                             }
                         }
                         HotelGuestsLogic.ListaIdGosciJuzZaznaczonych = listaIdGoscii;
@@ -152,11 +152,11 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                         return;
                                                     }
                                                     if (p is KeyAndValue) {
-                                                        var i = p as  KeyAndValue;
+                                                        var guest = p as  KeyAndValue;
                                                         HotelGuestCollection.Add(new GuestToRoomViewModel (HotelGuestCollection)
                                                                                  { 
-                                                                                   IdGuest = i.Key,
-                                                                                   GuestData = i.Value
+                                                                                   IdGuest = guest.Key,
+                                                                                   GuestData = guest.Value
                                                                                  });
                                                     }
                                                     else if (p is List<KeyAndValue>) { 
