@@ -25,7 +25,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         public const string IdGoscHotelowyPropertyName = "IdGoscHotelowy";
         private int idGoscHotelowy = -1;
         /// <summary>
-        /// Wybrany goœæ hotelowy
+        /// Wybrany gość hotelowy
         /// </summary>
         public int IdGoscHotelowy
         {
@@ -46,7 +46,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         public const string DaneGoscHotelowyPropertyName = "DaneGoscHotelowy";
         private string daneGoscHotelowy = "Nie wybrano klienta";
         /// <summary>
-        /// Wybrany goœæ hotelowy
+        /// Wybrany gość hotelowy
         /// </summary>
         public string DaneGoscHotelowy
         {
@@ -67,7 +67,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         public const string NamePropertyName = "Name";
         private string name = "Tworzenie rezerwacji";
         /// <summary>
-        /// Tytu³ okna
+        /// Tytuł okna
         /// </summary>
         public string Name
         {
@@ -88,7 +88,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         public const string PricePropertyName = "Price";
         private decimal price;
         /// <summary>
-        /// Wartoœæ za pobyt(rozliczenie)
+        /// Wartość za pobyt(rozliczenie)
         /// </summary>
         public decimal Price
         {
@@ -133,7 +133,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         //nazwy stworzone dla bindowania z View(XAML)
         private RelayCommand<int> addNewClientCommand;
         /// <summary>
-        /// Polecenie odpowiedzialne za odwo³anie siê do widoku wyboru klienta z mo¿liwoœci¹ dodania nowego klienta do bazy
+        /// Polecenie odpowiedzialne za odwołanie się do widoku wyboru klienta z możliwością dodania nowego klienta do bazy
         /// </summary>
         public RelayCommand<int> AddNewClientCommand
         {
@@ -143,7 +143,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                     ?? (addNewClientCommand = new RelayCommand<int>(
                     (p) =>
                     {
-                        //token jest przekazany po to by po powodotwanym zwróceniu obiektu by wiadomoœc trafi³a do tej instancji VM
+                        //token jest przekazany po to by po powodotwanym zwróceniu obiektu by wiadomośc trafiła do tej instancji VM
                         Messenger.Default.Send<TokenTypeMessage>(new TokenTypeMessage()
                         {
                             Tokem = token,
@@ -156,7 +156,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         //nazwy stworzone dla bindowania z View(XAML)
         private RelayCommand<int> choiceNewClientCommand;
         /// <summary>
-        /// Polecenie odpowiedzialne za wywo³anie panelu do wyboru klienta tylko z listy
+        /// Polecenie odpowiedzialne za wywołanie panelu do wyboru klienta tylko z listy
         /// </summary>
         public RelayCommand<int> ChoiceNewClientCommand
         {
@@ -166,7 +166,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                     ?? (choiceNewClientCommand = new RelayCommand<int>(
                     (p) =>
                     {
-                        //token jest przekazany po to by po powodotwanym zwróceniu obiektu by wiadomoœc trafi³a do tej instancji VM
+                        //token jest przekazany po to by po powodotwanym zwróceniu obiektu by wiadomośc trafiła do tej instancji VM
                         Messenger.Default.Send<TokenTypeMessage>(new TokenTypeMessage()
                         {
                             Tokem = token,
@@ -191,11 +191,11 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                     (p) =>
                     {
                         //zmiana statycznej zmiennej logiki PokojLogic by powiadomic by zachowanie okna 
-                        //bêdzie inne (zmiana DataContext dla tej samej instancji klasy PokojeToChoiceView)
+                        //będzie inne (zmiana DataContext dla tej samej instancji klasy PokojeToChoiceView)
                         ZarzadzanieHotelemLocator.isRoomsChoiceVersion = true;
-                        //bêdzie potrzebna lista wczesniej wybranych pokoi by wiedzieæ jakie pokoje domyœlnie wybrac(powiadomienie)
+                        //będzie potrzebna lista wczesniej wybranych pokoi by wiedzieć jakie pokoje domyślnie wybrac(powiadomienie)
                         RoomLogic.ListaIdPokojowJuzZaznaczonych = ReserveRoomsCollections.Select(room => room.IdRoom).ToList();
-                        //token jest przekazany po to by po powodotwanym zwróceniu obiektu by wiadomoœc trafi³a do tej instancji VM
+                        //token jest przekazany po to by po powodotwanym zwróceniu obiektu by wiadomośc trafiła do tej instancji VM
                         Messenger.Default.Send<TokenTypeMessage>(new TokenTypeMessage()
                         {
                             Tokem = token,
@@ -208,7 +208,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
             //nazwy stworzone dla bindowania z View(XAML)
         private RelayCommand createReservationCommand;
         /// <summary>
-        /// Polecenie tworz¹ce rezerwacje i ³¹cz¹ce tabelê logiczn¹ z odwo³aniem do gui
+        /// Polecenie tworzące rezerwacje i łączące tabelę logiczną z odwołaniem do gui
         /// </summary>
         public RelayCommand CreateReservationCommand
         {
@@ -234,7 +234,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                         }
                         else
                         {
-                            //Tworzenie pojedynczej operacji hotelowej (mo¿e zawieraæ wiele pokoi,zatem strukturê wiele-do-wielu)
+                            //Tworzenie pojedynczej operacji hotelowej (może zawierać wiele pokoi,zatem strukturę wiele-do-wielu)
                             OperacjaHotelowa reservation = new OperacjaHotelowa();
                             {
                                 reservation.Wycena = Price;
@@ -244,13 +244,13 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                 reservation.DataZakonczeniaPobytu = GeneralHelper.GetSimplyActualDate(ReservationData.EndDate);
                                 reservation.IdGoscHotelowy = IdGoscHotelowy;
                                 reservation.IloscDni = ReservationData.Days;
-                                reservation.IdStatusOperacjiHotelowej = 1;//domyœlnie przy tworzeniu rezerwacji jest ona w trybie 'utworzona'
+                                reservation.IdStatusOperacjiHotelowej = 1;//domyślnie przy tworzeniu rezerwacji jest ona w trybie 'utworzona'
                                 reservation.CzyUregulowanoPlatnosc = false;
                                 //dodatnie pojedynczej operacji do kontekstu i zapis w bazie danych
                                 db.OperacjeHotelowe.Add(reservation);
                                 db.SaveChanges();
                             }
-                            //Tworzenie wpisów o pokojach zwi¹zanych z wczeœniej utworzon¹ now¹ rezerwacjê OperacjaHotelowa
+                            //Tworzenie wpisów o pokojach związanych z wcześniej utworzoną nową rezerwację OperacjaHotelowa
                             foreach (ReservationRoomViewModel room in ReserveRoomsCollections)
                             {
                                 OperacjaHotelowa_Pokoj operationRoom = new OperacjaHotelowa_Pokoj();
@@ -259,12 +259,12 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                     operationRoom.IdPokoj = room.IdRoom;
                                     operationRoom.IdOperacjaHotelowa = reservation.IdOperacjaHotelowa;
                                     db.OperacjeHotelowe_Pokoje.Add(operationRoom);
-                                    //dodatnie pojedynczej opearcji(zwi¹zku pokoju z operacj¹) do kontekstu w oczekiwaniu
-                                    //na identyfikator rezerwacji - sam zwi¹zek
+                                    //dodatnie pojedynczej opearcji(związku pokoju z operacją) do kontekstu w oczekiwaniu
+                                    //na identyfikator rezerwacji - sam związek
                                     if (room.HotelGuestCollection.Any())
                                     {
                                         db.SaveChanges();
-                                        //Tworzenie wpisów o zameldowaniach gdy wybrano gœci(wypisani w liœcie bucheloweskiej IsChecked=true)
+                                        //Tworzenie wpisów o zameldowaniach gdy wybrano gści(wypisani w liście bucheloweskiej IsChecked=true)
                                         foreach (GuestToRoomViewModel guest in room.HotelGuestCollection)
                                         {
                                             Zameldowanie checkIn = new Zameldowanie();
@@ -272,15 +272,15 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                                                 checkIn.Dostepnosc = true;
                                                 checkIn.IdGoscHotelowy = guest.IdGuest;
                                                 checkIn.IdOperacjaHotelowa_Pokoj = operationRoom.IdOperacjaHotelowa_Pokoj;
-                                                //dodatnie pojedynczego zameldowania(zwi¹zku klienta z operacj¹ rezerwcji)
-                                                //do kontekstu uwczeœniej wykonania db.SaveChanges()
+                                                //dodatnie pojedynczego zameldowania(związku klienta z operacją rezerwcji)
+                                                //do kontekstu uwcześniej wykonania db.SaveChanges()
                                                 db.Zameldowanie.Add(checkIn);
                                             }
                                         }
                                     }
                                 }
                             }
-                            //Za³¹czenie wszystkiej kolejki tworzeñ operacji do kontekstu
+                            //Załączenie wszystkiej kolejki tworzeń operacji do kontekstu
                             db.SaveChanges();
 
                             ReservationToDrawInCalendar reservationToDraw = new ReservationToDrawInCalendar()
@@ -316,7 +316,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
             rozliczeniaLogic = new RozliczeniaLogic(reservationData.Days, GeneralHelper.GetSimplyActualDate());
             //wstepna wycena pobytu dla domyslnie wybranego pokoju
             price = rozliczeniaLogic.ObliczKosztPobytu(new List<int>() { reservationData.Id });
-            //Przeliczanie ceny za pobyt poprzez na wciœniêcie przycisku Ok w widoku wyboru goœci RoomToAddGuestsView
+            //Przeliczanie ceny za pobyt poprzez na wciśnięcie przycisku Ok w widoku wyboru gości RoomToAddGuestsView
             Messenger.Default.Register<int>(this, "PrzeliczCene", p =>
             {
                 Price = rozliczeniaLogic.ObliczKosztPobytu(ReserveRoomsCollections.Select(room => room.IdRoom).ToList());
@@ -332,7 +332,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                 }
                 else if ((p as List<KeyAndValue>) != null)
                 {
-                    //jeœli dla przypadku gdy przylecia³ ktoœ nowy co odpowiada liœcie z jednym elementem
+                    //jeśli dla przypadku gdy przyleciał ktoś nowy co odpowiada liście z jednym elementem
                     List<KeyAndValue> selectedGuest = (p as List<KeyAndValue>);
                     if (selectedGuest.Count > 0)
                     {

@@ -12,7 +12,7 @@ using ZarzadzanieHotelem.ViewModel.Locators;
 namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
 {
     /// <summary>
-    /// Klasa model widoku klasy RoomCollectionView wywo³anej z widoku ReservationMakeReservationViewModel
+    /// Klasa model widoku klasy RoomCollectionView wywołanej z widoku ReservationMakeReservationViewModel
     /// </summary>
     internal class ReservationRoomCollectionViewModel : DatabaseViewModel
     {
@@ -22,7 +22,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         private ObservableCollection<KeyValueSelectedViewModel<int, string, int, int>> selectedRooms = null;
 
         /// <summary>
-        /// Wybrane pokoje (wczeœniej przekazane)
+        /// Wybrane pokoje (wcześniej przekazane)
         /// </summary>
         public ObservableCollection<KeyValueSelectedViewModel<int, string, int, int>> SelectedRooms
         {
@@ -107,7 +107,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         public const string StartDatePropertyName = "StartDate";
         private DateTime startDate = DateTime.Now;
         /// <summary>
-        /// Data pocz¹tkowa zaznaczenia
+        /// Data początkowa zaznaczenia
         /// </summary>
         public DateTime StartDate
         {
@@ -132,7 +132,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         public const string EndDatePropertyName = "EndDate";
         private DateTime endDate = DateTime.Now;
         /// <summary>
-        /// Data koñcowa zaznaczenia
+        /// Data końcowa zaznaczenia
         /// </summary>
         public DateTime EndDate
         {
@@ -224,7 +224,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
 
         private RelayCommand setAllCommand;
         /// <summary>
-        /// Polecenie zaznaczaj¹ce lub odznaczaj¹ce wszystkie elementy
+        /// Polecenie zaznaczające lub odznaczające wszystkie elementy
         /// </summary>
         public RelayCommand SetAllCommand
         {
@@ -234,17 +234,17 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                     ?? (setAllCommand = new RelayCommand(
                     () =>
                     {
-                        //Liczba wszystkich elementów jakie s¹ w kontenerze
+                        //Liczba wszystkich elementów jakie są w kontenerze
                         int allCount = SelectedRooms.Count;
-                        //Liczba wszystkich zaznaczonych elementów jakie s¹ w kontenerze
+                        //Liczba wszystkich zaznaczonych elementów jakie są w kontenerze
                         int selectedAmount = SelectedRooms.Count(r => r.IsSelected);
-                        //zdefiniowanie i nadanie wartoœci zmiennej okreslaj¹cej czy zaznaczaæ czy odznaczaæ wszystkie elementy
-                        //porównanie jest ze wzglêdu na fakt ¿e wszystkie mo¿na zaznaczyæ lub wybraæ pojedynczy element lub ca³a "po³owa" listy(po³owa - efekt okreœlony dla lepszej ergonomi)
+                        //zdefiniowanie i nadanie wartości zmiennej okreslającej czy zaznaczać czy odznaczać wszystkie elementy
+                        //porównanie jest ze względu na fakt że wszystkie można zaznaczyć lub wybrać pojedynczy element lub cała "połowa" listy(połowa - efekt określony dla lepszej ergonomi)
                         bool isSelected =
                             (allCount == selectedAmount)
                             ? false : selectedAmount == 0
                             ? true : selectedAmount > (allCount / 2);
-                        //dzia³anie zwi¹zane z ustawieniaem okreœlonej wczeœniej selekcji dla wszystkich elementów "zaznacz/odznacz"
+                        //działanie związane z ustawieniaem określonej wcześniej selekcji dla wszystkich elementów "zaznacz/odznacz"
                         foreach (KeyValueSelectedViewModel<int, string, int, int> room in SelectedRooms)
                         {
                             if (room.IsSelected == isSelected)
@@ -274,7 +274,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
         private RelayCommand setStandardCommand;
 
         /// <summary>
-        /// Polecenie ustawiaj¹ce pokoje wed³ug standardu
+        /// Polecenie ustawiające pokoje według standardu
         /// </summary>
         public RelayCommand SetStandardCommand
         {
@@ -298,7 +298,7 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
 
         private RelayCommand setSpecificRooms;
         /// <summary>
-        /// Polecenie ustawiaj¹ce pokoje wed³ug wprowadzonej listy numerów pokoi
+        /// Polecenie ustawiające pokoje według wprowadzonej listy numerów pokoi
         /// </summary>
         public RelayCommand SetSpecyficRooms
         {
@@ -313,9 +313,9 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                         {
                             //stworzenie tablicy stringów dla elementów rozdzielonych przeciwanmi, spacjami lub przecinkami
                             string[] roomNumbers = NumbersName.Split(new char[] { ',', ' ', '-' });
-                            //Sprawdzanie czy wpisane wartoœci s¹ pokojami(po numerach)
-                            //oraz czy wybrane s¹ dostêpne
-                            //jeœli tak to zaznaczanie
+                            //Sprawdzanie czy wpisane wartości są pokojami(po numerach)
+                            //oraz czy wybrane są dostępne
+                            //jeśli tak to zaznaczanie
                             foreach (string roomNumber in roomNumbers)
                             {
                                 KeyValueSelectedViewModel<int, string, int, int> room = SelectedRooms.FirstOrDefault(r => r.Value == roomNumber);
@@ -340,9 +340,9 @@ namespace ZarzadzanieHotelem.ViewModel.ReservationViewModel
                 db.Pokoje.Where(room => room.Dostepnosc)
                         .OrderBy(room => room.NumerPokoju)
                         .ToList();
-            //treæ ma na celu zassaæ wszystkie pokoje tworz¹c kolekcjê widoków tych pokoi przez które mo¿na wybieraæ lub odznaczaæ poszczególne pokoje
-            //Jednoczsenie ma na celu by w przypaku panelu rezerwcji gdzie przekazywana jest istniej¹ca ju¿ lista pokoji uprzednio wybranych
-            //pokazane te o ile znajduj¹ siê problemie(zaznaczone)
+            //treć ma na celu zassać wszystkie pokoje tworząc kolekcję widoków tych pokoi przez które można wybierać lub odznaczać poszczególne pokoje
+            //Jednoczsenie ma na celu by w przypaku panelu rezerwcji gdzie przekazywana jest istniejąca już lista pokoji uprzednio wybranych
+            //pokazane te o ile znajdują się problemie(zaznaczone)
             IEnumerable<int> selectedRoomIds = roomsFromResViewModel.Select(room => room.Key);
             SelectedRooms = new ObservableCollection<KeyValueSelectedViewModel<int, string, int, int>>();
             foreach (Pokoj room in rooms)
