@@ -52,6 +52,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.JednostkaMiary
 
         protected override void loadMainList()
         {
+            db.Dispose();
             db = new HotelDbContext();
             if (String.IsNullOrEmpty(SearchText))
             {

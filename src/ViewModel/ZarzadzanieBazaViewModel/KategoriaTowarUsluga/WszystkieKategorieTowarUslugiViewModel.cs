@@ -53,6 +53,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.KategoriaTowarUs
 
         protected override void loadMainList()
         {
+            db.Dispose();
             db = new HotelDbContext();
             if (String.IsNullOrEmpty(SearchText))
             {

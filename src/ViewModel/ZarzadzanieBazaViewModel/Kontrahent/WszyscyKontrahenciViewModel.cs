@@ -52,6 +52,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Kontrahent
         protected override void loadMainList()
         {
 
+            db.Dispose();
             db = new HotelDbContext();
             if (string.IsNullOrEmpty(SearchText))
             {

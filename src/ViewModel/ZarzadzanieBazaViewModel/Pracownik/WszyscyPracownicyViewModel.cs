@@ -48,6 +48,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.Pracownik
         }
         protected override void loadMainList()
         {
+            db.Dispose();
             db = new HotelDbContext();
 
             if (String.IsNullOrEmpty(SearchText))

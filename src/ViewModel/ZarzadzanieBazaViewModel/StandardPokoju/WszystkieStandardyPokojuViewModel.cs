@@ -54,6 +54,7 @@ namespace ZarzadzanieHotelem.ViewModel.ZarzadzanieBazaViewModel.StandardPokoju
 
         protected override void loadMainList()
         {
+            db.Dispose();
             db = new HotelDbContext();
             if (String.IsNullOrEmpty(SearchText))
             {
